@@ -25,6 +25,10 @@ namespace DORLETIX
 
 	public delegate void InvEventHandler(object sender, InvEventArgs e);
 
+	public class InvEventArgs : System.EventArgs
+	{
+	}
+
 	#endregion
 
 	#region Interfaces

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using mshtml;
 
 namespace DORLETIX
 {
@@ -631,7 +630,7 @@ namespace DORLETIX
                             // Searches nested containers too, so fields inside tab pages and
                             // panels are found.
                             Control currObj = this.Controls.Find(strCntlName, true)[0];
-                            ((DORLETIX.Common.DORLETIX.IPLComProp)currObj).ControlValue = DORLETIX.Utils.CnvToStr(ds.Tables[0].Rows[0].ItemArray[j]);
+                            ((DORLETIX.IPLComProp)currObj).ControlValue = DORLETIX.Utils.CnvToStr(ds.Tables[0].Rows[0].ItemArray[j]);
                         }
                     }
                     // The find-ID column is the text after the first underscore of
@@ -680,7 +679,7 @@ namespace DORLETIX
                             }
                             else if (strCntrlNameSpace.ToUpper().EndsWith("GARVAVAN"))
                             {
-                                DORLETIX.Common.DORLETIX.IPLComProp objRef = ((DORLETIX.Common.DORLETIX.IPLComProp)oControl);
+                                DORLETIX.IPLComProp objRef = ((DORLETIX.IPLComProp)oControl);
                                 if (objRef.SavingRequired)
                                 {
 
@@ -697,7 +696,7 @@ namespace DORLETIX
                                 }
                                 if (objRef.ClearingRequired)
                                     _ClearCntrlClctn.Add(oControl.Name);
-                                string temp = ((DORLETIX.Common.DORLETIX.IPLCom)oControl).Tooltip.Trim();
+                                string temp = ((DORLETIX.IPLCom)oControl).Tooltip.Trim();
                                 if (temp != "")
                                     _toolTipObj.SetToolTip(oControl, temp);
                                 if (!_AllCntrlCllctn.Contains(objRef.SpParameter) && objRef.SpParameter !="" && !oControl.Name.StartsWith("lbl"))

@@ -37,7 +37,7 @@ namespace GarvaVan
                 // website field always passes, because format is checked only on non-blank text.
                 if (this.Text.Trim() == "" && _isMandatory && _savingRequired)
                     return false;
-                else if (  this.Text.Trim() != "" && this.DataType == PLEnums.TextDataType.eMail && !Emailvalid(this.Text))
+                else if (  this.Text.Trim() != "" && this.DataType == PLEnums.TextDataType.Email && !Emailvalid(this.Text))
                     return false;
                 else if (this.Text.Trim() != "" && this.DataType == PLEnums.TextDataType.WebSite && !Webvalid(this.Text))
                     return false;

@@ -129,5 +129,19 @@ namespace PLEnums
 		TruckOut,
 		TruckIn
 	}
+
+	/// <summary>
+	/// Days in DayOfWeek's order, so each value is the calendar column it names (Sunday is 0).
+	/// </summary>
+	public enum Days : int
+	{
+		Sunday,
+		Monday,
+		Tuesday,
+		Wednesday,
+		Thursday,
+		Friday,
+		Saturday
+	}
 	
 }
