@@ -95,9 +95,9 @@ namespace CyteZo
 		#region SetLine
 
 		/// <summary>
-		/// Both branches swap width and height, whatever the previous orientation. The cap is set
-		/// first so the swapped size is clamped: 200 by 1 turned vertical becomes 1 by 200 under a
-		/// 5 by 1000 cap.
+		/// Both branches swap width and height, so Orientation calls this only when it changes. The
+		/// cap is set first so the swapped size is clamped: 200 by 1 turned vertical becomes 1 by
+		/// 200 under a 5 by 1000 cap.
 		/// </summary>
 		private void SetLine()
 		{
@@ -272,9 +272,12 @@ namespace CyteZo
 		{
 			set
 			{
-				// Height is clamped by MaximumSize, so under a 1000 by 5 cap any value above 5
-				// gives 5.
-				this.Height = value;
+				// The thickness is the short side: Height for a horizontal line, Width for a
+				// vertical one. It is clamped by MaximumSize, so any value above 5 gives 5.
+				if(_orientation == Orientations.Vertical)
+					this.Width = value;
+				else
+					this.Height = value;
 			}
 		}
 
@@ -307,8 +310,11 @@ namespace CyteZo
 		{
 			set
 			{
-				_orientation = value;
-				SetLine();
+				if(_orientation != value)
+				{
+					_orientation = value;
+					SetLine();
+				}
 			}
 			get
 			{

@@ -121,7 +121,7 @@ namespace CyteZo
                     _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balDr.Text;
             }
             else if ((e.ColumnIndex == 3 && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty) ||
-                (e.ColumnIndex == 2 && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
+                (e.ColumnIndex == 3 && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
             {
                 if (lbl_balCr.Text!=string.Empty)
                     _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balCr.Text;
@@ -337,7 +337,7 @@ namespace CyteZo
                             opID = "";
                         else
                         {
-                          DataRow[] drOpp= tempDt2.Select(_ledgerIDColName + " = " + opID.ToString() );
+                          DataRow[] drOpp= tempDt2.Select(_ledgerIDColName + " = '" + opID.Replace("'", "''") + "'");
                           if (drOpp.Length != 0)
                            {
                              oppName = DORLETIX.Utils.CnvToStr(drOpp[0][_particularsColName]);

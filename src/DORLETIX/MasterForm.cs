@@ -659,11 +659,11 @@ namespace DORLETIX
                 {
                     strCntrlNameSpace = DORLETIX.Utils.CnvToStr(oControl.GetType().Namespace);
                     strFullName = oControl.GetType().FullName.ToUpper();
-                    // Only controls whose type namespace starts with "DORLETIX" (case-sensitive),
-                    // and tab controls and pages, are examined. Namespaces ending in CYTEZO, and
-                    // tab types, are scanned as containers. Namespaces ending in GARVAVAN must
-                    // implement IPLComProp and IPLCom.
-                    if (!(string.IsNullOrEmpty(strCntrlNameSpace) || !strCntrlNameSpace.StartsWith("DORLETIX")) ||
+                    // Only the library's containers and fields, and tab controls and pages, are
+                    // examined. Namespaces ending in CYTEZO, and tab types, are scanned as
+                    // containers. Namespaces ending in GARVAVAN must implement IPLComProp and
+                    // IPLCom.
+                    if (strCntrlNameSpace.ToUpper().EndsWith("CYTEZO") || strCntrlNameSpace.ToUpper().EndsWith("GARVAVAN") ||
                         strFullName.StartsWith("SYSTEM.WINDOWS.FORMS.TAB"))
                     {
                         try

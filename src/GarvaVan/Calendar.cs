@@ -39,7 +39,7 @@ namespace GarvaVan
 		private Hashtable _SelectedCellCol = new Hashtable();
 		private DateTime _minDate = new DateTime(1900, 1, 1);
 		private DateTime _maxDate = new DateTime(2100, 1, 1);
-		private DateTime _selectedDate = DateTime.Now;
+		private DateTime _selectedDate = DateTime.Today;
 		private Color _SelCellBackColor = Color.LightPink;
 		private Color _SelCellForeColor = Color.Green;
 		private Color _SelDateForeColor = Color.Black;

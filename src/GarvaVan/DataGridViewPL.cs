@@ -776,13 +776,15 @@ namespace GarvaVan
                     DataGridViewTextBoxEditingControl objTextBox = (DataGridViewTextBoxEditingControl)e.Control;
                     objTextBox.PreviewKeyDown -= new PreviewKeyDownEventHandler(objTextBox_PreviewKeyDown);
                     objTextBox.GotFocus -= new EventHandler(objTextBox_GotFocus);
+                    objTextBox.LostFocus -= new EventHandler(objFindControl_LostFocus);
+                    objTextBox.LostFocus += new EventHandler(objFindControl_LostFocus);
 
                     objTextBox.PreviewKeyDown += new PreviewKeyDownEventHandler(objTextBox_PreviewKeyDown);
 
                     objTextBox.GotFocus += new EventHandler(objTextBox_GotFocus);
 
                     break;
-                case "FINDCONTROLEDITINGCONTROL":
+                case "PLEDITINGCONTROL":
                     PLEditingControl objFindControl = (PLEditingControl)e.Control;
                     objFindControl.KeyPress -= new KeyPressEventHandler(objFindControl_KeyPress);
                     objFindControl.GotFocus -= new EventHandler(objFindControl_GotFocus);

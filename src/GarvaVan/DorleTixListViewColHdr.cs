@@ -56,13 +56,19 @@ namespace GarvaVan
 
     /// <summary>
     /// Typed view over a ListView's column headers. These members hide the base ones with new, so
-    /// they are used only when the call goes through this type.
+    /// they are used only when the call goes through this type. Each acts on the owner's own
+    /// Columns, since under Mono a new ColumnHeaderCollection keeps a list of its own that the
+    /// ListView never sees.
     /// </summary>
     public class DorleTixListViewColHdrCol:ListView.ColumnHeaderCollection
     {
+        private ListView _owner;
+
         public DorleTixListViewColHdrCol(ListView owner): base(owner)
 
         {
+
+            _owner = owner;
 
         }
 
@@ -70,10 +76,20 @@ namespace GarvaVan
 
         {
 
-           int temp= base.Add(column);
+           int temp= _owner.Columns.Add(column);
 
             return temp;
 
+        }
+
+        public new int Count
+        {
+            get { return _owner.Columns.Count; }
+        }
+
+        public new void Clear()
+        {
+            _owner.Columns.Clear();
         }
 
         /// <summary>
@@ -85,7 +101,7 @@ namespace GarvaVan
             get
             {
 
-                return (DorleTixListViewColHdr)base[index];
+                return (DorleTixListViewColHdr)_owner.Columns[index];
 
             }
         }
@@ -98,7 +114,7 @@ namespace GarvaVan
             get
             {
 
-                return (DorleTixListViewColHdr)base[columnName];
+                return (DorleTixListViewColHdr)_owner.Columns[columnName];
 
             }
         }        

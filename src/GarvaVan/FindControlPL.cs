@@ -138,7 +138,7 @@ namespace GarvaVan
         public bool ClearingRequired
         {
             get { return _clearingRequired; }
-            set { _clearingRequired = false; }
+            set { _clearingRequired = value; }
         }
 
         bool _valueChanged = false;
@@ -1026,11 +1026,12 @@ namespace GarvaVan
         void lst_Data_SelectedIndexChanged(object sender, EventArgs e)
         {
             // ListView raises this event when an item is deselected as well. The value and the
-            // event only follow a new selection.
+            // event only follow a new selection. The list shows the filtered rows, so the index
+            // is read in the filtered view.
             if (lst_Data.SelectedItems.Count > 0)
             {
                 int _selectedIndex = lst_Data.SelectedItems[0].Index;
-                _selectedValue = Utils.CnvToStr(_dataSourceDt.Rows[_selectedIndex][_ValueColumnName]);
+                _selectedValue = Utils.CnvToStr(_dataSourceDt.DefaultView[_selectedIndex][_ValueColumnName]);
                 if (SelectedIndexChanged != null)
                     SelectedIndexChanged(sender, e);
             }
@@ -1186,8 +1187,9 @@ namespace GarvaVan
 
         /// <summary>
         /// Commits the highlighted list item. The value is read from the list's own table using the
-        /// item index. Assigning SelectedValue then runs SetValue to fill the code and description.
-        /// AfterFind is raised every time the list closes this way, even when no row was chosen.
+        /// item index. SetValue then fills the code and description. _oldValue is left as it was,
+        /// so OnLeave marks the form changed after a pick. AfterFind is raised every time the list
+        /// closes this way, even when no row was chosen.
         /// </summary>
         private void HideListView()
         {
@@ -1213,7 +1215,7 @@ namespace GarvaVan
                     else
                         strCode = Utils.CnvToStr(_dtLst.Rows[_selectedRowIndex][_DescriptionColumnName]);
 
-                    SelectedValue=_selectedValue;
+                    SetValue();
                     txt_code.Focus();
                 }
             }

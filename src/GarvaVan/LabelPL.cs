@@ -80,7 +80,7 @@ namespace GarvaVan {
     [Category("DORLETIX"), Browsable(false)]
     public bool ClearingRequired {
       get {return _clearingRequired;}
-      set {_clearingRequired = false;}
+      set {_clearingRequired = value;}
     }
 
     [Category("DORLETIX"), Browsable(false) ,DefaultValue(false)]

@@ -777,9 +777,9 @@ namespace GarvaVan
                     case PLEnums.ListViewDataTypes.DateTime:
                         return DORLETIX.Utils.CnvToDate(retVal).ToString(format);
                     case PLEnums.ListViewDataTypes.Int:
-                        // The Int format converts to a 16-bit value, so "40000" overflows and
-                        // "12.5" fails to parse, and both come back as the raw text.
-                        return Convert.ToInt16(retVal).ToString(format);
+                        // The Int format converts to a 32-bit value, so "12.5" fails to parse and
+                        // comes back as the raw text.
+                        return Convert.ToInt32(retVal).ToString(format);
                     case PLEnums.ListViewDataTypes.String:
                         return retVal;
                     default:
@@ -1060,10 +1060,10 @@ namespace GarvaVan
                     if (RowValue.Table.Columns.Contains(colName))
                     {
                         string Val = DORLETIX.Utils.CnvToStr(RowValue[colName]);
-                        // The first column shows the generated name instead of the row value, so
-                        // the value of column 0 is never kept for appended rows.
+                        // The first column's value is the item text; the generated name stays in
+                        // Name only.
                         if (i == 0)
-                            lst.Text = lst.Name;
+                            lst.Text = Val;
                         else
                             lst.SubItems.Add(Val);
                     }

@@ -117,7 +117,7 @@ namespace GarvaVan
         public bool ClearingRequired
         {
             get { return _clearingRequired; }
-            set { _clearingRequired = false; }
+            set { _clearingRequired = value; }
         }
 
         [Category("DORLETIX"), Browsable(false), DefaultValue(false)]
@@ -227,29 +227,29 @@ namespace GarvaVan
         [Category("DORLETIXAdds"), Browsable(true)]
         public bool CheckBoxes { get { return objListView.CheckBoxes; } set { objListView.CheckBoxes = value; } }
         [Category("DORLETIXAdds"), Browsable(true)]
-        public string EditableValue { get { return _editableValue; } set { _editableValue = value; } }
+        public string EditableValue { get { return _editableValue; } set { _editableValue = value; objListView.EditableValue = value; } }
         [Category("DORLETIXAdds"), Browsable(true)]
-        public int EditableColumnIndex { get { return _editableColumnIndex; } set { _editableColumnIndex = value; } }
+        public int EditableColumnIndex { get { return _editableColumnIndex; } set { _editableColumnIndex = value; objListView.EditableColumnIndex = value; } }
         [Category("DORLETIXAdds"), Browsable(true)]
-        public string CheckedValue { get { return _checkedValue; } set { _checkedValue = value; } }
+        public string CheckedValue { get { return _checkedValue; } set { _checkedValue = value; objListView.CheckedValue = value; } }
         [Category("DORLETIXAdds"), Browsable(true)]
-        public int CheckedColumnIndex { get { return _checkedColumnIndex; } set { _checkedColumnIndex = value; } }
+        public int CheckedColumnIndex { get { return _checkedColumnIndex; } set { _checkedColumnIndex = value; objListView.CheckedColumnIndex = value; } }
         [Category("DORLETIXAdds"), Browsable(true)]
-        public bool ReqdChkedValueINXml { get { return _reqdChkedValueINXml; } set { _reqdChkedValueINXml = value; } }
+        public bool ReqdChkedValueINXml { get { return _reqdChkedValueINXml; } set { _reqdChkedValueINXml = value; objListView.ReqdChkedValueINXml = value; } }
         [Category("DORLETIXAdds"), Browsable(true)]
         public bool AllowCellToolTip { get { return _allowCellToolTip; } set { _allowCellToolTip = value; } }
         [Category("DORLETIXAdds"), Browsable(true)]
         public PLEnums.XmlOutPutType XmlOutPut
         {
             get { return _xmlOutPut; }
-            set { _xmlOutPut = value; }
+            set { _xmlOutPut = value; objListView.XmlOutPut = value; }
         }
 
         [Category("DORLETIXAdds"), Browsable(true)]
         public bool ShowContextMenu
         {
             get { return _showContextMenu; }
-            set { _showContextMenu = value; }
+            set { _showContextMenu = value; objListView.ShowContextMenu = value; }
         }
 
         [Category("DORLETIXAdds"), Browsable(true), DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Content)]
@@ -556,6 +556,7 @@ namespace GarvaVan
 
         private void setPageData()
         {
+            _currentPage = Utils.CnvToInt(objComboBox.ControlValue);
             // In this mode no rows are sliced and the buttons are not enabled or disabled. The
             // PagingChanged handler has to load the page.
             if (_dataSourceMode == PLEnums.DataSourceMode.DataSource)

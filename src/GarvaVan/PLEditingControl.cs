@@ -24,7 +24,7 @@ namespace GarvaVan
 
         public object EditingControlFormattedValue
         {
-            get { return ""; }
+            get { return SelectedValue; }
             set
             {
                 // Any failure, including a null value, clears the selection instead of letting the

@@ -214,7 +214,7 @@ namespace GarvaVan
                     {
                         if (e.KeyChar == (char)08)
                             return;
-                        string str = Utils.CnvToStr(this.Value);
+                        string str = Utils.CnvToStr(EditedFormattedValue);
                         if (str.Contains("."))
                         {
                             if (e.KeyChar == '.')

@@ -104,7 +104,8 @@ namespace GarvaVan
         public string ControlValue
         {
             get { return Text; }
-            set { Text = value; }
+            // A loaded value is the one that leaving the box compares with.
+            set { Text = value; _oldValue = value; }
         }
 
         [Category("DORLETIX"), Browsable(true), DefaultValue("")]
@@ -298,6 +299,7 @@ namespace GarvaVan
         {
             if (ClearingRequired)
                 Text = "";
+            _oldValue = "";
             _valueChanged = false;
         }
 
@@ -309,6 +311,7 @@ namespace GarvaVan
         {
             if (ClearingRequired)
                 Text = DefaultText;
+            _oldValue = "";
             _valueChanged = false;
         }
 

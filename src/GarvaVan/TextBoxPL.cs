@@ -419,6 +419,13 @@ namespace GarvaVan
 		#endregion
         #region Event handlers
 
+        protected override void OnCreateControl()
+        {
+            if (_useGlobalSettings)
+                GlobalSettings();
+            base.OnCreateControl();
+        }
+
         protected override void OnResize(System.EventArgs e)
         {
             base.OnResize(e);

@@ -586,7 +586,7 @@ namespace NorvaVik
 				 else if(_ifClick)
 				{
 					//Draw Backgound 2
-					bgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(boundsRect,BackColor, _buttonGradientColor, 90);
+					bgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(boundsRect, _clickBackColor, _clickgradientColor, 90);
 					g.FillRectangle(bgBrush,boundsRect);
 				
 				
