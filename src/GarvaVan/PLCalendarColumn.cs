@@ -94,6 +94,10 @@ namespace GarvaVan
 		{
 			// Set the value of the editing control to the current cell value.
 			base.InitializeEditingControl(rowIndex, initialFormattedValue,dataGridViewCellStyle);
+			// Under Mono the text-box base puts a text box of its own in the grid in place of the
+			// date editor, so a date editor goes back in.
+			if (!(this.DataGridView.EditingControl is PLCalendarEditingControl))
+				typeof(DataGridView).GetProperty("EditingControlInternal", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this.DataGridView, new PLCalendarEditingControl(), null);
 			// The grid builds its editing control from EditType, so this cast matches. Any other
 			// control type would give null here.
 			PLCalendarEditingControl ctl = this.DataGridView.EditingControl as PLCalendarEditingControl;

@@ -158,6 +158,14 @@ namespace GarvaVan
             try
             {
                 base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);                
+            }
+            catch (NullReferenceException)
+            {
+                // Under Mono the combo-box base fails on an editor that is not a ComboBox; the
+                // set-up below does not depend on it.
+            }
+            try
+            {
                 // All editor settings come from the owning PLFindControlColumn. Any failure,
                 // including another column type, is swallowed and leaves the editor partly
                 // configured.

@@ -1,0 +1,220 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DORLETIX;
+using GarvaVan;
+using PLEnums;
+using Xunit;
+
+namespace RALDEVEL.Tests
+{
+    /// <summary>
+    /// ListViewNormalPL, the paged ListViewPL, DataGridViewPL and its text, date and look-up cells.
+    /// </summary>
+    public class ListAndGridTests : IDisposable
+    {
+        EntryForm form = new EntryForm();
+
+        public ListAndGridTests()
+        {
+            User.Show(form);
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        static DataTable Orders(int rows)
+        {
+            var table = new DataTable("Orders");
+            table.Columns.Add("Code");
+            table.Columns.Add("Qty", typeof(int));
+            table.Columns.Add("Done");
+            for (int i = 1; i <= rows; i++)
+                table.Rows.Add("C" + i, i * 10000, i % 2 == 0 ? "Y" : "N");
+            return table;
+        }
+
+        static void AddHeaders(DorleTixListViewColHdrCol columns)
+        {
+            columns.Add(new DorleTixListViewColHdr { Text = "Code", DataColumnName = "Code" });
+            columns.Add(new DorleTixListViewColHdr { Text = "Qty", DataColumnName = "Qty", DataType = ListViewDataTypes.Int, FormatString = "N0" });
+        }
+
+        [Fact]
+        public void ListLoadsTypedColumnsAndGivesTheCheckedRowsAsXml()
+        {
+            var list = new ListViewNormalPL { CheckBoxes = true, XmlOutPut = XmlOutPutType.CheckedItems, CheckedColumnIndex = 2, CheckedValue = "Y" };
+            AddHeaders(list.Columns);
+            form.Controls.Add(list);
+
+            list.LoadData(Orders(4));
+
+            Assert.Equal(2, list.Columns.Count);
+            Assert.Equal("C1", list.Items[0].Text);
+            Assert.Equal("40,000", list.Items[3].SubItems[1].Text);
+            Assert.Equal("<LD><LR><Code>C2</Code><Qty>20,000</Qty></LR><LR><Code>C4</Code><Qty>40,000</Qty></LR></LD>", list.ControlValue);
+        }
+
+        [Fact]
+        public void ListGivesAllRowsBackAsATable()
+        {
+            var list = new ListViewNormalPL();
+            AddHeaders(list.Columns);
+            form.Controls.Add(list);
+            list.LoadData(Orders(3));
+
+            DataTable back = list.GetDataTable();
+
+            Assert.Equal(3, back.Rows.Count);
+            Assert.Equal(30000, back.Rows[2]["Qty"]);
+        }
+
+        [Fact]
+        public void AppendedRowShowsItsValues()
+        {
+            var list = new ListViewNormalPL();
+            AddHeaders(list.Columns);
+            form.Controls.Add(list);
+            DataRow row = Orders(1).Rows[0];
+
+            typeof(ListViewNormalPL).GetMethod("AppendRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { row, true });
+
+            Assert.Equal("C1", list.Items[0].Text);
+            Assert.Equal("10000", list.Items[0].SubItems[1].Text);
+        }
+
+        [Fact]
+        public void PagedListShowsFortyRowsEighteenAtATimeAndHandsOnItsSettings()
+        {
+            var list = new ListViewPL { Size = new Size(400, 300), CheckBoxes = true, XmlOutPut = XmlOutPutType.CheckedItems,
+                CheckedColumnIndex = 2, CheckedValue = "Y", ClearingRequired = true };
+            AddHeaders(list.Columns);
+            form.Controls.Add(list);
+            Application.DoEvents();
+            Button next = list.Controls.OfType<CyteZo.GroupBoxPL>().Single().Controls.OfType<Button>().Last();
+
+            list.DataSource = Orders(40);
+            Assert.Equal(3, list.TotalPages);
+            Assert.Equal(1, list.CurrentPage);
+            Assert.Equal(18, list.Items.Count);
+            Assert.StartsWith("<LD><LR><Code>C2</Code>", list.ControlValue);
+
+            User.Click(next);
+            User.Click(next);
+            Assert.Equal(3, list.CurrentPage);
+            Assert.Equal(4, list.Items.Count);
+            Assert.Equal("C37", list.Items[0].Text);
+
+            Assert.True(list.ClearingRequired);
+            list.ClearControl(list.ClearingRequired);
+            Assert.Empty(list.Items);
+        }
+
+        DataGridViewPL Grid(params DataGridViewColumn[] columns)
+        {
+            var grid = new DataGridViewPL { Size = new Size(400, 150), SpParameter = "@p_Grid" };
+            grid.Columns.AddRange(columns);
+            form.Controls.Add(grid);
+            Application.DoEvents();
+            return grid;
+        }
+
+        [Fact]
+        public void GridTakesAndGivesItsRowsAsXmlAndFindsABlankMandatoryCell()
+        {
+            var grid = Grid(new PLTextBoxColumn { Name = "Item", DataPropertyName = "Item", IsMandatory = true, ErrorMessage = "Item please" },
+                            new PLTextBoxColumn { Name = "Qty", DataPropertyName = "Qty", DataType = TextDataType.Double, AfterDecimal = 2 });
+
+            grid.ControlValue = "<ResultDS><Rslt><Item>A &amp; B</Item><Qty>3.5</Qty></Rslt></ResultDS>";
+            Assert.Equal("<ResultDS><Rslt><Item>A &amp; B</Item><Qty>3.5</Qty></Rslt></ResultDS>", grid.ControlValue);
+            Assert.True(grid.IsValidOutPut);
+
+            ((DataTable)grid.DataSource).Rows.Add(DBNull.Value, 2.0);
+            Assert.False(grid.IsValidOutPut);
+            Assert.Equal("Item please", grid.ErrorMessage);
+            Assert.Equal(1, grid.CurrentCell.RowIndex);
+        }
+
+        void Edit(DataGridView grid, int row, int column, string typed)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            Assert.True(grid.BeginEdit(true));
+            User.Focus(grid.EditingControl);
+            ((TextBox)grid.EditingControl).Text = typed;
+        }
+
+        [Fact]
+        public void TextCellsAreFormattedOnLeavingThem()
+        {
+            var amount = new PLTextBoxColumn { Name = "Amount", DataType = TextDataType.Double, AfterDecimal = 2 };
+            var total = new PLTextBoxColumn { Name = "Total" };
+            total.DefaultCellStyle.Format = "N2";
+            var due = new PLTextBoxColumn { Name = "Due" };
+            due.DefaultCellStyle.Format = "dd-MMM-yyyy";
+            var grid = Grid(amount, total, due);
+            grid.Rows.Add();
+
+            Edit(grid, 0, 0, "3.1");
+            Edit(grid, 0, 1, "1234.5");
+            Edit(grid, 0, 2, "050324");
+            grid.CurrentCell = grid.Rows[1].Cells[0];
+            Application.DoEvents();
+
+            Assert.Equal("3.10", grid.Rows[0].Cells[0].Value);
+            Assert.Equal("1,234.50", grid.Rows[0].Cells[1].Value);
+            Assert.Equal("05-Mar-2024", grid.Rows[0].Cells[2].Value);
+        }
+
+        [Fact]
+        public void DoubleCellsRefuseASecondPoint()
+        {
+            var grid = Grid(new PLTextBoxColumn { Name = "Plain", DataType = TextDataType.Double, AfterDecimal = 2 },
+                            new PLTextBoxColumn { Name = "Signed", DataType = TextDataType.DoubleMinus, AfterDecimal = 2 });
+            grid.Rows.Add();
+
+            foreach (int column in new[] { 0, 1 })
+            {
+                Edit(grid, 0, column, "-1.5");
+                var point = new KeyPressEventArgs('.');
+                User.Raise(grid.EditingControl, "OnKeyPress", point);
+                Assert.True(point.Handled, "column " + column);
+            }
+        }
+
+        [Fact]
+        public void LookUpCellKeepsTheChosenValue()
+        {
+            var ledgers = new DataTable();
+            ledgers.Columns.Add("Code");
+            ledgers.Columns.Add("Name");
+            ledgers.Columns.Add("Id");
+            ledgers.Rows.Add("A1", "Cash", "1");
+            ledgers.Rows.Add("B1", "Bank", "2");
+            var column = new PLFindControlColumn { Name = "Ledger", CodeColumn = "Code", DescriptionColumn = "Name", ValueMember = "Id" };
+            column.Columns.Add(new DorleTixColumnProp { DataPropertyName = "Code", ColumnCaption = "Code" });
+            column.Columns.Add(new DorleTixColumnProp { DataPropertyName = "Name", ColumnCaption = "Name" });
+            column.DataSource = ledgers;
+            var grid = Grid(column);
+            grid.Rows.Add();
+            bool gotFocus = false;
+            grid.ControlGotFocus += delegate { gotFocus = true; };
+
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Assert.True(grid.BeginEdit(true));
+            var editor = (PLEditingControl)grid.EditingControl;
+            TextBox code = editor.Controls.OfType<TextBox>().Single();
+            User.Raise(editor, "OnGotFocus", EventArgs.Empty);
+            code.Text = "B";
+            User.Raise(code, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.True(grid.EndEdit());
+
+            Assert.Equal("2", grid.Rows[0].Cells[0].Value);
+            Assert.True(gotFocus);
+        }
+    }
+}
