@@ -77,7 +77,7 @@ namespace RALDEVEL.Example
             AddButton("btnLoad", "&Load Sample", ButtonTypes.Normal, 10).Click += new EventHandler(btnLoad_Click);
             AddButton("btnSave", "&Save", ButtonTypes.Save, 100);
             AddButton("btnOk", "O&k", ButtonTypes.Ok, 178);
-            AddButton("btnCancel", "Ca&ncel", ButtonTypes.Cancel, 256);
+            AddButton("btnCancel", "Ca&ncel", ButtonTypes.Cancel, 256).ConfirmationMessage = "Cancel this customer?";
             AddButton("btnDelete", "&Delete", ButtonTypes.Delete, 334);
             AddButton("btnClear", "C&lear", ButtonTypes.Clear, 412);
             AddButton("btnExit", "E&xit", ButtonTypes.Exit, 490);

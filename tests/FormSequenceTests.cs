@@ -50,7 +50,8 @@ namespace RALDEVEL.Tests
             User.Type(form.Email, "ab@example.com");
             User.Click(form.Button(ButtonTypes.Save));
 
-            var p = Params(Assert.Single(sent));
+            Assert.DoesNotContain("\n", Assert.Single(sent));
+            var p = Params(sent[0]);
             Assert.Equal("A & B", p["@p_Name"]);
             Assert.Equal("ab@example.com", p["@p_Email"]);
             Assert.Equal("1", p["@p_Active"]);

@@ -96,8 +96,9 @@ namespace DORLETIX
         {
             set
             {
-                // CR/LF pairs are stripped, so the XML is stored on a single line.
-                this._processXml = value.Replace("\r\n", "");
+                // Line breaks (CR/LF pairs, "\n" under Mono) are stripped, so the XML is stored on
+                // a single line.
+                this._processXml = value.Replace(Environment.NewLine, "");
             }
             get
             {
