@@ -61,17 +61,19 @@ namespace RALDEVEL.Tests
         }
 
         [Fact]
-        public void ListGivesAllRowsBackAsATable()
+        public void ListGivesAllRowsBackAsATableTypedOnlyWithTheSchema()
         {
-            var list = new ListViewNormalPL();
+            var list = new ListViewPL();
             AddHeaders(list.Columns);
             form.Controls.Add(list);
-            list.LoadData(Orders(3));
+            list.DataSource = Orders(3);
 
-            DataTable back = list.GetDataTable();
-
+            DataTable back = Utils.CnvXmlToDataTable(list.ControlValue);
             Assert.Equal(3, back.Rows.Count);
-            Assert.Equal(30000, back.Rows[2]["Qty"]);
+            Assert.Equal("30000", back.Rows[2]["Qty"]);
+
+            list.SchemaRequired = true;
+            Assert.Equal(30000, Utils.CnvXmlToDataTable(list.ControlValue).Rows[2]["Qty"]);
         }
 
         [Fact]
@@ -94,8 +96,9 @@ namespace RALDEVEL.Tests
             var list = new ListViewPL { Size = new Size(400, 300), CheckBoxes = true, XmlOutPut = XmlOutPutType.CheckedItems,
                 CheckedColumnIndex = 2, CheckedValue = "Y", ClearingRequired = true };
             AddHeaders(list.Columns);
-            form.Controls.Add(list);
-            Application.DoEvents();
+            var early = new EntryForm();
+            early.Controls.Add(list);
+            User.Show(early);
             Button next = list.Controls.OfType<CyteZo.GroupBoxPL>().Single().Controls.OfType<Button>().Last();
 
             list.DataSource = Orders(40);
@@ -105,6 +108,8 @@ namespace RALDEVEL.Tests
             Assert.StartsWith("<LD><LR><Code>C2</Code>", list.ControlValue);
 
             User.Click(next);
+            Assert.Equal(2, list.CurrentPage);
+            Assert.Equal("C19", list.Items[0].Text);
             User.Click(next);
             Assert.Equal(3, list.CurrentPage);
             Assert.Equal(4, list.Items.Count);
@@ -113,6 +118,33 @@ namespace RALDEVEL.Tests
             Assert.True(list.ClearingRequired);
             list.ClearControl(list.ClearingRequired);
             Assert.Empty(list.Items);
+            early.Dispose();
+        }
+
+        [Fact]
+        public void ServerPagedListAsksItsHandlerForEachPageUpToTheCallersTotal()
+        {
+            var list = new ListViewPL { Size = new Size(400, 300), DataSourceMode = DataSourceMode.DataSource };
+            AddHeaders(list.Columns);
+            form.Controls.Add(list);
+            Application.DoEvents();
+            var asked = new System.Collections.Generic.List<int>();
+            list.PagingChanged += delegate
+            {
+                asked.Add(list.CurrentPage);
+                list.ControlValue = Utils.CnvDataTableToXml(Orders(list.CurrentPage * 2), false);
+            };
+            Button next = list.Controls.OfType<CyteZo.GroupBoxPL>().Single().Controls.OfType<Button>().Last();
+
+            list.TotalPages = 3;
+            list.DataSource = Orders(2);
+            asked.Clear();
+            User.Click(next);
+            User.Click(next);
+
+            Assert.Equal(new[] { 2, 3 }, asked);
+            Assert.Equal(3, list.TotalPages);
+            Assert.Equal(6, list.Items.Count);
         }
 
         DataGridViewPL Grid(params DataGridViewColumn[] columns)

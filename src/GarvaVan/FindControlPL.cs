@@ -631,6 +631,9 @@ namespace GarvaVan
 
             lbl_description.AutoSize = false;
             lst_Data.MultiSelect = false;
+            // HideListView reads the picked row by column name, so a column that is blank in every
+            // listed row must come back too: the list's rows go through XML with their schema.
+            lst_Data.SchemaRequired = true;
 
             btn_find.Click += new System.EventHandler(btn_find_Click);
             txt_code.KeyDown += new System.Windows.Forms.KeyEventHandler(txt_code_KeyDown);

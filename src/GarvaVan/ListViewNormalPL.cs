@@ -975,8 +975,9 @@ namespace GarvaVan
                 else
                 {
                     // In every mode other than checked-items output, the table last passed to
-                    // LoadList is serialised, not the items currently shown.
-                    string xml = DORLETIX.Utils.CnvDataTableToXml(_baseDt,true);
+                    // LoadList is serialised, not the items currently shown, with its schema only
+                    // when SchemaRequired is set.
+                    string xml = DORLETIX.Utils.CnvDataTableToXml(_baseDt,_schemaRequired);
                     return xml;
                 }
             }

@@ -284,7 +284,7 @@ namespace GarvaVan
         }
 
         [Category("DORLETIXAdds"), Browsable(true)]
-        public bool SchemaRequired { get { return _schemaRequired; } set { _schemaRequired = value; } }
+        public bool SchemaRequired { get { return _schemaRequired; } set { _schemaRequired = value; objListView.SchemaRequired = value; } }
 
         [Category("DORLETIXAdds"), Browsable(true)]
         public System.Drawing.Point PreviousButtonPos
@@ -314,13 +314,15 @@ namespace GarvaVan
             {
                 _dataSource = value;
                 // A null or empty table only clears the list. The page count and picker entries
-                // keep their previous values.
+                // keep their previous values. In DataSource mode the page count is the caller's
+                // TotalPages, whatever the rows of one page count.
                 if (_dataSource != null && _dataSource.Rows.Count > 0)
                 {
                     // Double division keeps the last partial page: 40 rows with RowCount 18 gives
                     // 2.22, rounded up to 3 pages. Integer division would give 2.
                     double _nPages = (double.Parse(_dataSource.Rows.Count.ToString()) / double.Parse(_rowCount.ToString()));
-                    _totalPages = Utils.CnvToInt(Math.Ceiling(_nPages));
+                    if (_dataSourceMode == PLEnums.DataSourceMode.LocalSource)
+                        _totalPages = Utils.CnvToInt(Math.Ceiling(_nPages));
                     // The picker is filled before "1" is chosen, so the value exists. setPageData
                     // is then called directly, so page 1 loads even if choosing "1" raises no
                     // index change.
@@ -346,10 +348,14 @@ namespace GarvaVan
             get { return _totalPages; }
             set
             {
-                // Assignments count only in DataSource mode, where the caller knows the total. In
-                // local mode the total comes from the row count and assignments are ignored.
+                // Assignments count only in DataSource mode, where the caller knows the total, and
+                // fill the picker with its pages. In local mode the total comes from the row count
+                // and assignments are ignored.
                 if (_dataSourceMode == PLEnums.DataSourceMode.DataSource)
+                {
                     _totalPages = value;
+                    LoadPagingDropDown();
+                }
             }
         }
 
@@ -418,6 +424,13 @@ namespace GarvaVan
             // Worked out after setCntrlLocation has sized the group box, so the button is centred
             // on that height, shifted down 3 pixels.
             _previousButtonPos = new Point(25, objGroupBox.Height / 2 - objprevBtn.Height / 2 + 3);
+            // Wired here, not in OnCreateControl, which Mono runs again when the border style
+            // re-creates the handle: handlers wired there would run twice a click.
+            objListView.DoubleClick += new EventHandler(objListView_DoubleClick);
+            objListView.KeyDown += new System.Windows.Forms.KeyEventHandler(objListView_KeyDown);
+            objprevBtn.Click += new EventHandler(objprevBtn_Click);
+            objnextBtn.Click += new EventHandler(objnextBtn_Click);
+            objComboBox.SelectedIndexChanged += new EventHandler(objComboBox_SelectedIndexChanged);
         }
 
         /// <summary>
@@ -436,11 +449,6 @@ namespace GarvaVan
             this.Controls.Add(objListView);
             this.Controls.Add(objGroupBox);
             setPagingCntrlLocations();
-            objListView.DoubleClick += new EventHandler(objListView_DoubleClick);
-            objListView.KeyDown += new System.Windows.Forms.KeyEventHandler(objListView_KeyDown);
-            objprevBtn.Click += new EventHandler(objprevBtn_Click);
-            objnextBtn.Click += new EventHandler(objnextBtn_Click);
-            objComboBox.SelectedIndexChanged += new EventHandler(objComboBox_SelectedIndexChanged);
             base.OnCreateControl();
         }
 
