@@ -112,6 +112,8 @@ namespace RALDEVEL.Example
 
         private void ShowProcessXml(object sender, EventArgs e)
         {
+            // The dialog clips a long XML; standard output has all of it.
+            Console.WriteLine(ProcessXml);
             MessageBoxPL.Show(ProcessXml, "ProcessXml");
         }
 

@@ -36,8 +36,7 @@ namespace RALDEVEL.Tests
             Assert.Equal("", form.Note.Text);
         }
 
-        [Fact]
-        public void LookUpPickFromTheFilteredListGivesThatRowAndMarksTheFormChanged()
+        FindControlPL LedgerLookUp()
         {
             var ledgers = new DataTable();
             ledgers.Columns.Add("Id", typeof(int));
@@ -46,12 +45,21 @@ namespace RALDEVEL.Tests
             ledgers.Rows.Add(1, "A1", "Alpha");
             ledgers.Rows.Add(2, "B1", "Beta");
             ledgers.Rows.Add(3, "B2", "Bravo");
+            ledgers.Rows.Add(4, "C1", DBNull.Value);
             var lookUp = new FindControlPL { Name = "fcLedger", SpParameter = "@p_Ledger", SmartTab = false, Top = 230 };
             lookUp.Columns.Add(new DorleTixColumnProp { DataPropertyName = "Code", ColumnCaption = "Code" });
             lookUp.Columns.Add(new DorleTixColumnProp { DataPropertyName = "Name", ColumnCaption = "Name" });
+            lookUp.Columns.Add(new DorleTixColumnProp { DataPropertyName = "Id", ColumnCaption = "Id", Width = 0 });
             lookUp.LoadData(ledgers, "Code", "Name", "Id");
             form.Controls.Add(lookUp);
             User.Show(form);
+            return lookUp;
+        }
+
+        [Fact]
+        public void LookUpPickFromTheFilteredListGivesThatRowAndMarksTheFormChanged()
+        {
+            var lookUp = LedgerLookUp();
             string highlighted = null;
             lookUp.SelectedIndexChanged += delegate { highlighted = lookUp.SelectedValue; };
 
@@ -66,6 +74,33 @@ namespace RALDEVEL.Tests
             Assert.Equal("3", lookUp.SelectedValue);
             Assert.Equal("Bravo", lookUp.SelectedDescription);
             Assert.True(form.ValueChangedStatus);
+        }
+
+        [Fact]
+        public void LookUpLeftOnANewCodeDropsTheEarlierValueAndTakesARowWithABlankName()
+        {
+            var lookUp = LedgerLookUp();
+            lookUp.SelectedValue = "3";
+            User.Focus(form.Email);
+            bool found = false;
+            lookUp.AfterFind += delegate { found = true; };
+            TextBox code = lookUp.Controls.OfType<TextBox>().Single();
+            var list = (ListViewNormalPL)form.Controls.Find("lst_fcLedger", true).Single();
+
+            User.Focus(code);
+            code.Text = "A";
+            Assert.Single(list.Items);
+            User.Focus(form.Email);
+
+            Assert.False(list.Visible);
+            Assert.True(found);
+            Assert.Equal("", lookUp.SelectedValue);
+            Assert.Equal("", lookUp.SelectedDescription);
+
+            User.Focus(code);
+            code.Text = "C";
+            User.Raise(code, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.Equal("4", lookUp.SelectedValue);
         }
 
         [Fact]
@@ -110,6 +145,21 @@ namespace RALDEVEL.Tests
                 bool framed = Enumerable.Range(0, bmp.Width).Any(x => Enumerable.Range(0, bmp.Height).Any(y => bmp.GetPixel(x, y).ToArgb() == Color.Lime.ToArgb()));
                 Assert.True(framed);
             }
+        }
+
+        [Fact]
+        public void CalendarShowsADateLoadedThroughDataSourceAtOnce()
+        {
+            var calendar = new GarvaVan.Calendar { Name = "calJoined", SpParameter = "@p_Joined", Top = 230 };
+            form.Controls.Add(calendar);
+            User.Show(form);
+            bool painted = false;
+            calendar.Paint += delegate { painted = true; };
+
+            form.DataSource = "<root><row><Id>7</Id><Joined>05-Mar-2024</Joined></row></root>";
+
+            Assert.Equal(new DateTime(2024, 3, 5), calendar.SelectedDate);
+            Assert.True(painted);
         }
 
         [Fact]

@@ -58,6 +58,7 @@ namespace RALDEVEL.Tests
             Assert.Equal("", p["@p_Id"]);
             Assert.Equal("I", p["as_mode"]);
             Assert.Equal("", form.Name.Text);
+            Assert.Equal("", string.Concat(form.Name.Lines));
             Assert.False(form.ValueChangedStatus);
         }
 

@@ -1248,9 +1248,9 @@ namespace GarvaVan
 		public string ControlValue
 		{
 			get{return _selectedDate.ToString("dd-MMM-yyyy");}
-			// Sets the field directly: no range check, no repaint and no
-			// CalendarSelectedDateChange event.
-			set{_selectedDate = Utils.CnvToDate(value);}
+			// Sets the field directly: no range check and no CalendarSelectedDateChange event.
+			// It repaints, so a date loaded through DataSource shows at once.
+			set{_selectedDate = Utils.CnvToDate(value); this.Refresh();}
 		}
 		[Category("DORLETIX"), Browsable(true), DefaultValue("")]
 		/// <summary>gets/sets the name of a stored Procedure parameter related to which this control is configured </summary>

@@ -829,8 +829,9 @@ namespace GarvaVan
         }
 
         /// <summary>
-        /// Every edit opens the list and refilters it. If exactly one row is left, the selection is
-        /// kept so Enter can take that row. Any other count clears the current choice.
+        /// Every edit opens the list and refilters it. The current choice is kept only while the
+        /// one row left is that choice, as when SetValue writes its code; any other edit clears
+        /// it. Enter then takes a single row left.
         /// </summary>
         private void txt_code_TextChanged(object sender, EventArgs e)
         {
@@ -840,7 +841,7 @@ namespace GarvaVan
                 ShowListView();
             LoadListView();
 
-            if (lst_Data.Visible && lst_Data.Items.Count != 1)
+            if (lst_Data.Visible && (lst_Data.Items.Count != 1 || Utils.CnvToStr(_dataSourceDt.DefaultView[0][_ValueColumnName]) != _selectedValue))
             {
                 _selectedValue = "";
                 lbl_description.Text = "";

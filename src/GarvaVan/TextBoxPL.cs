@@ -291,12 +291,13 @@ namespace GarvaVan
             set
             {
                 // Assigning "" shows the watermark instead. It leaves _oldValue unchanged, unlike
-                // a non-empty value.
+                // a non-empty value. _isEmpty is set after base.Text: Mono's setter compares the
+                // new text with this getter and would skip an empty watermark.
                 if (value == "")
                 {
-                    this._isEmpty = true;
                     base.ForeColor = this._waterMarkColor;
                     base.Text = this._waterMark;
+                    this._isEmpty = true;
                 }
                 else
                 {
