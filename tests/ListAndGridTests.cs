@@ -147,6 +147,40 @@ namespace RALDEVEL.Tests
             Assert.Equal(6, list.Items.Count);
         }
 
+        [Fact]
+        public void PagedListPaintsItsRowsAfterALookUpOnTheFormHasLoaded()
+        {
+            var screen = new MasterForm { Size = new Size(420, 640) };
+            var lookUp = new FindControlPL { SpParameter = "@p" };
+            foreach (string column in new[] { "Code", "Name", "Id" })
+                lookUp.Columns.Add(new DorleTixColumnProp { DataPropertyName = column, ColumnCaption = column });
+            var list = new ListViewPL { Size = new Size(390, 560), Top = 30 };
+            AddHeaders(list.Columns);
+            screen.Controls.AddRange(new Control[] { lookUp, list });
+            User.Show(screen);
+
+            lookUp.LoadData("<root><r><Code>A</Code><Name>Alpha</Name><Id>1</Id></r><r><Code>B</Code><Name>Beta</Name><Id>2</Id></r></root>", "Code", "Name", "Id");
+            lookUp.SelectedValue = "2";
+            list.RowCount = 18;
+            list.DataSource = Orders(40);
+            Application.DoEvents();
+
+            ListView rows = list.Controls.OfType<ListView>().Single();
+            Rectangle first = rows.RectangleToScreen(new Rectangle(0, rows.Items[0].Bounds.Y, rows.ClientSize.Width, rows.Items[0].Bounds.Height));
+            int dark = 0;
+            using (var shot = new Bitmap(first.Width, first.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                    g.CopyFromScreen(first.Location, Point.Empty, first.Size);
+                for (int x = 0; x < shot.Width; x++)
+                    for (int y = 0; y < shot.Height; y++)
+                        if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
+                            dark++;
+            }
+            screen.Dispose();
+            Assert.True(dark > 0);
+        }
+
         DataGridViewPL Grid(params DataGridViewColumn[] columns)
         {
             var grid = new DataGridViewPL { Size = new Size(400, 150), SpParameter = "@p_Grid" };

@@ -414,6 +414,9 @@ namespace GarvaVan
             objListView.View = View.Details;
             tl_toolTip = new ToolTip();
             objListView.FullRowSelect = true;
+            // Set before the handle exists: set in OnCreateControl, Mono re-creates the handle
+            // there and the list no longer paints its rows.
+            this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             setCntrlLocation();
             objComboBox.InstructionText = "";
             objGroupBox.Caption = "";
@@ -424,8 +427,7 @@ namespace GarvaVan
             // Worked out after setCntrlLocation has sized the group box, so the button is centred
             // on that height, shifted down 3 pixels.
             _previousButtonPos = new Point(25, objGroupBox.Height / 2 - objprevBtn.Height / 2 + 3);
-            // Wired here, not in OnCreateControl, which Mono runs again when the border style
-            // re-creates the handle: handlers wired there would run twice a click.
+            // Wired here, once: OnCreateControl can run again when the handle is re-created.
             objListView.DoubleClick += new EventHandler(objListView_DoubleClick);
             objListView.KeyDown += new System.Windows.Forms.KeyEventHandler(objListView_KeyDown);
             objprevBtn.Click += new EventHandler(objprevBtn_Click);
@@ -444,7 +446,6 @@ namespace GarvaVan
                 objListView.GlobalSettings();
             this.Controls.Clear();
             setCntrlLocation();
-            this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.ListViewBackColor = System.Drawing.Color.White;
             this.Controls.Add(objListView);
             this.Controls.Add(objGroupBox);
