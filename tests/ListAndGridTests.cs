@@ -167,18 +167,15 @@ namespace RALDEVEL.Tests
 
             ListView rows = list.Controls.OfType<ListView>().Single();
             Rectangle first = rows.RectangleToScreen(new Rectangle(0, rows.Items[0].Bounds.Y, rows.ClientSize.Width, rows.Items[0].Bounds.Height));
-            int dark = 0;
+            bool written;
             using (var shot = new Bitmap(first.Width, first.Height))
             {
                 using (Graphics g = Graphics.FromImage(shot))
                     g.CopyFromScreen(first.Location, Point.Empty, first.Size);
-                for (int x = 0; x < shot.Width; x++)
-                    for (int y = 0; y < shot.Height; y++)
-                        if (shot.GetPixel(x, y).GetBrightness() < 0.3f)
-                            dark++;
+                written = Enumerable.Range(0, shot.Width).Any(x => Enumerable.Range(0, shot.Height).Any(y => shot.GetPixel(x, y).GetBrightness() < 0.3f));
             }
             screen.Dispose();
-            Assert.True(dark > 0);
+            Assert.True(written);
         }
 
         DataGridViewPL Grid(params DataGridViewColumn[] columns)
