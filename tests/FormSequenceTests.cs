@@ -63,6 +63,19 @@ namespace RALDEVEL.Tests
         }
 
         [Fact]
+        public void SaveSkipsAFieldTakenOffTheForm()
+        {
+            form.Panel.Controls.Remove(form.Email);
+            User.Type(form.Name, "Ada");
+            User.Click(form.Button(ButtonTypes.Save));
+
+            var p = Params(Assert.Single(sent));
+            Assert.Equal("Ada", p["@p_Name"]);
+            Assert.False(p.ContainsKey("@p_Email"));
+            Assert.Equal("", form.Name.Text);
+        }
+
+        [Fact]
         public void DataSourceFillsTheFieldsAndSetsFindId()
         {
             Load();

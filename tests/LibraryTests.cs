@@ -46,6 +46,30 @@ namespace RALDEVEL.Tests
             Assert.Equal(new[] { "Ask" }, captions);
         }
 
+        [Theory]
+        [InlineData(MessageBoxPL.PLMessageBoxButtons.YesNoCancel, 3, MessageBoxPL.PLDialogResults.Cancel)]
+        [InlineData(MessageBoxPL.PLMessageBoxButtons.YesNo, 2, MessageBoxPL.PLDialogResults.No)]
+        public void MessageBoxStartsOnTheDefaultButton(MessageBoxPL.PLMessageBoxButtons buttons, int defaultButton, MessageBoxPL.PLDialogResults expected)
+        {
+            MessageBoxPL.PLDialogResults result = MessageBoxPL.PLDialogResults.None;
+            using (var timer = new Timer { Interval = 30 })
+            {
+                // Enter presses the dialog's active button.
+                timer.Tick += delegate
+                {
+                    foreach (Form dialog in Application.OpenForms)
+                        if (dialog.Modal && dialog.Visible && dialog.ActiveControl is Button)
+                        {
+                            ((Button)dialog.ActiveControl).PerformClick();
+                            return;
+                        }
+                };
+                timer.Start();
+                result = MessageBoxPL.Show("Sure?", "Ask", buttons, MessageBoxPL.PLMessageBoxIcon.Question, defaultButton);
+            }
+            Assert.Equal(expected, result);
+        }
+
         [Fact]
         public void GroupBoxPaintsAVerticalGradientInsideRoundedCorners()
         {

@@ -43,9 +43,10 @@ namespace DORLETIX
 
                 for (int i = 0; i < sCntrlClctn.Count; i++)
                 {
-                    // Searches nested containers too. Every listed control must implement
-                    // IPLComProp, or the cast below throws.
-                    Control ctrl = FormObject.Controls.Find(sCntrlClctn[i].ToString(), true)[0];
+                    // Searches nested containers too; a name no longer on the form is skipped.
+                    // Every listed control must implement IPLComProp, or the cast below throws.
+                    Control[] found = FormObject.Controls.Find(sCntrlClctn[i].ToString(), true);
+                    Control ctrl = found.Length > 0 ? found[0] : null;
 
                     if (ctrl != null)
                     {

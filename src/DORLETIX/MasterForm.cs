@@ -534,8 +534,9 @@ namespace DORLETIX
                 if (FormObject.ValueChangedStatus)
                 {
                     MessageBoxPL.PLDialogResults IsExit = MessageBoxPL.Show("Values Are Changed Do You Want To Save ?", "Alert", MessageBoxPL.PLMessageBoxButtons.YesNoCancel, MessageBoxPL.PLMessageBoxIcon.Question);
+                    // DoSave raises ClearAfterClick itself when it clears.
                     if (IsExit == MessageBoxPL.PLDialogResults.Yes)
-                        IsSave = FormObject.DoSave(FormObject);
+                        return FormObject.DoSave(FormObject);
                     else if (IsExit == MessageBoxPL.PLDialogResults.No)
                     {
                         DoClear clearDataObj = new DoClear();
@@ -643,7 +644,7 @@ namespace DORLETIX
                     if (ds.Tables[0].Columns.Contains(strFindId))
                         FindID = DORLETIX.Utils.CnvToStr(ds.Tables[0].Rows[0][strFindId]);
                     else
-                        MessageBox.Show(FindID + " FindId Not Found");
+                        MessageBox.Show(strFindId + " FindId Not Found");
 
                 }
             }
@@ -672,11 +673,13 @@ namespace DORLETIX
                             if (strCntrlNameSpace.ToUpper().EndsWith("CYTEZO") ||
                                  strFullName.StartsWith("SYSTEM.WINDOWS.FORMS.TAB"))
                             {
-                                // _parentTabIndex is not restored when the recursion returns.
-                                // Later siblings in the same parent keep this container's index.
-                                // Controls met before any container use 0.
+                                // _parentTabIndex is restored when the recursion returns, so
+                                // later siblings keep their parent's index. Top-level controls
+                                // use 0.
+                                int parentTabIndex = _parentTabIndex;
                                 _parentTabIndex = oControl.TabIndex;
                                 GetCntrls(oControl.Controls);
+                                _parentTabIndex = parentTabIndex;
                             }
                             else if (strCntrlNameSpace.ToUpper().EndsWith("GARVAVAN"))
                             {
@@ -685,7 +688,7 @@ namespace DORLETIX
                                 {
 
                                     if (objRef.SpParameter.Trim() != "")
-                                        _tempTable.Rows.Add(new object[] { oControl.Name, _parentTabIndex.ToString() + oControl.TabIndex.ToString() });
+                                        _tempTable.Rows.Add(new object[] { oControl.Name, _parentTabIndex.ToString() + oControl.TabIndex.ToString("000") });
                                     else
                                     {
                                         MessageBox.Show("Pls Enter SP-Paramater " + oControl.Name);
@@ -712,10 +715,9 @@ namespace DORLETIX
                                         columnName = objRef.SpParameter.Replace(Parameter_Table[0]+"_","");
                                     else
                                         columnName=Parameter_Table[0];
-                                    // Hashtable.Add throws if the key is already present. The
-                                    // catch below then skips the rest of this control's handling,
-                                    // but its tooltip has already been set.
-                                    _AllCntrlCllctn.Add(columnName.ToUpper(), oControl.Name);
+                                    // The first field of a column keeps it.
+                                    if (!_AllCntrlCllctn.Contains(columnName.ToUpper()))
+                                        _AllCntrlCllctn.Add(columnName.ToUpper(), oControl.Name);
                                 }
                             }
                         }

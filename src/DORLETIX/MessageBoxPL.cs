@@ -357,10 +357,15 @@ namespace DORLETIX
             }
 
             frmMsgBox.Controls.Add(grpMessageBox);
+            // Focus set above, before the buttons were on the form, has no effect: the default
+            // button, by the same rules, is made the form's active control now.
+            frmMsgBox.ActiveControl = (MessageBoxDefaultButton == 3 && btncount == 3) ? btnCancel : (MessageBoxDefaultButton == 2 && btncount > 1) ? btnNo : btnOK;
 
             // Blocks until a click handler calls Close on this form, so Tag has been read back by
             // the time this returns.
             frmMsgBox.ShowDialog();
+            // A form shown with ShowDialog is not disposed by closing it. Tag stays readable.
+            frmMsgBox.Dispose();
 
             // Tag is set only by the button handlers. When the window is closed without a button,
             // for example from the title bar or with Alt+F4, Tag stays null and the result is No.
@@ -403,7 +408,9 @@ namespace DORLETIX
             sf.LineAlignment = StringAlignment.Center;
             // Uses Utils.MessageBoxFont and black text directly. The panel's Font and ForeColor
             // set in Show do not affect this drawing.
-            e.Graphics.DrawString(_message, Utils.MessageBoxFont, new SolidBrush(Color.Black), rect, sf);
+            using (SolidBrush brush = new SolidBrush(Color.Black))
+                e.Graphics.DrawString(_message, Utils.MessageBoxFont, brush, rect, sf);
+            sf.Dispose();
         }
 
         /// <summary>

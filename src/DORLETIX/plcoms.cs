@@ -126,7 +126,7 @@ namespace NorvaVik
 			}
 
 			//convert number to double and return
-			double output = double.Parse(number);
+			double output = double.Parse(number, System.Globalization.CultureInfo.InvariantCulture);
 			return output;
 			
 		}

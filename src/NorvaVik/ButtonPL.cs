@@ -301,7 +301,7 @@ namespace NorvaVik
 
 			[Category("DORLETIX"),
 			Browsable(true),
-			DefaultValue(typeof(System.Drawing.Color),"276,210,255")]
+			DefaultValue(typeof(System.Drawing.Color),"118,217,255")]
 			public Color ClickBackColor 
 			{	
 				get 
@@ -381,7 +381,7 @@ namespace NorvaVik
 
 		public ButtonPL()
 		{
-		
+			base.BackColor = Color.FromArgb(226,239,255);
 		}
 		#region Override Functions
 
@@ -578,6 +578,7 @@ namespace NorvaVik
 				// A disabled button therefore never shows hover or focus colours.
 				if(!this.Enabled)
 				{
+					bgBrush.Dispose();
 					bgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(boundsRect, _disabledColor, _disabledColor, 90);
 					g.FillRectangle(bgBrush,boundsRect);
 
@@ -586,6 +587,7 @@ namespace NorvaVik
 				 else if(_ifClick)
 				{
 					//Draw Backgound 2
+					bgBrush.Dispose();
 					bgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(boundsRect, _clickBackColor, _clickgradientColor, 90);
 					g.FillRectangle(bgBrush,boundsRect);
 				
@@ -593,11 +595,13 @@ namespace NorvaVik
 				}
 				else if (_Focused)
 				{
+					bgBrush.Dispose();
 					bgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(boundsRect, _buttonFocusColor, _buttonFocusGradientColor, 90);
 					g.FillRectangle(bgBrush,boundsRect);				
 				}
 				else if(_mouseOver)
 				{
+					bgBrush.Dispose();
 					bgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(boundsRect, _mouseOverBackColor, _mouseOverGradientColor, 90);
 					g.FillRectangle(bgBrush,boundsRect);				
 				}
@@ -615,6 +619,7 @@ namespace NorvaVik
 					g.DrawLine(pn,new Point((this.Width-_borderWidth),_borderCurve),new Point((this.Width-_borderWidth),(this.Height-_borderCurve)));
 					g.DrawLine(pn,new Point((this.Width-_borderCurve),(this.Height-_borderWidth)),new Point(_borderCurve,(this.Height-_borderWidth)));
 					g.DrawLine(pn,new Point(0,(this.Height-_borderCurve)),new Point(0,_borderCurve));
+					pn.Dispose();
 				}
 		
 
@@ -626,12 +631,15 @@ namespace NorvaVik
 					// Show makes an ampersand in Text underline the next character as a mnemonic
 					// instead of printing the ampersand.
 					format.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
-					pevent.Graphics.DrawString(Text,this.Font,new SolidBrush(this.ForeColor),GetTextPoint(pevent.Graphics),format);
+					using(SolidBrush textBrush = new SolidBrush(this.ForeColor))
+						pevent.Graphics.DrawString(Text,this.Font,textBrush,GetTextPoint(pevent.Graphics),format);
+					format.Dispose();
 				}
 				if(this.Image!=null)
 				{
 					pevent.Graphics.DrawImage(this.Image,GetImagePoint(g));
 				}
+				bgBrush.Dispose();
 			}
 
 			/// <summary>
