@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using CyteZo;
 using DORLETIX;
 using GarvaVan;
@@ -236,12 +237,36 @@ namespace RALDEVEL.Tests
             var rows = (DataTable)grid.DataSource;
             rows.Rows.Add("BANK", "bank", "", "60");
             rows.Rows.Add("CASH", "cash", "100", "");
-            rows.Rows.Add("FEES", "fees", "", "40");
+            rows.Rows.Add("FEES", "fees & dues", "", "40");
 
             string xml = voucher.GetData();
 
+            new XmlDocument().LoadXml(xml);
+
             Assert.Contains("<row><led>BANK</led><nar>bank</nar><cr>60</cr><dr></dr><vtype>3</vtype><oppled>CASH</oppled></row>", xml);
             Assert.Contains("<row><led>CASH</led><nar>cash</nar><cr></cr><dr>40</dr><vtype>3</vtype><oppled>FEES</oppled></row>", xml);
+            Assert.Contains("<nar>fees &amp; dues</nar>", xml);
+        }
+
+        [Fact]
+        public void VoucherIsRefusedUnlessItTalliesToTheCent()
+        {
+            VouGrid voucher;
+            DataGridViewPL grid = Voucher(VouGrid.ACVoucherTypes.Payment, out voucher);
+            var rows = (DataTable)grid.DataSource;
+            rows.Rows.Add("BANK", "bank", "", "0.1");
+            rows.Rows.Add("FEES", "fees", "", "0.2");
+            rows.Rows.Add("CASH", "cash", "0.3", "");
+            string xml = null;
+            Assert.Empty(User.Dismissing(() => xml = voucher.GetData()));
+            Assert.Contains("<oppled>CASH</oppled>", xml);
+
+            // Debits now exceed credits; leaving a cell sets the totals.
+            rows.Rows.Add("FEES", "fees", "30", "");
+            grid.CurrentCell = grid.Rows[3].Cells[2];
+            grid.CurrentCell = grid.Rows[0].Cells[1];
+            Assert.Equal(new[] { "Alert" }, User.Dismissing(() => xml = voucher.GetData()));
+            Assert.Equal("", xml);
         }
     }
 }

@@ -52,21 +52,7 @@ namespace RALDEVEL.Tests
         public void MessageBoxStartsOnTheDefaultButton(MessageBoxPL.PLMessageBoxButtons buttons, int defaultButton, MessageBoxPL.PLDialogResults expected)
         {
             MessageBoxPL.PLDialogResults result = MessageBoxPL.PLDialogResults.None;
-            using (var timer = new Timer { Interval = 30 })
-            {
-                // Enter presses the dialog's active button.
-                timer.Tick += delegate
-                {
-                    foreach (Form dialog in Application.OpenForms)
-                        if (dialog.Modal && dialog.Visible && dialog.ActiveControl is Button)
-                        {
-                            ((Button)dialog.ActiveControl).PerformClick();
-                            return;
-                        }
-                };
-                timer.Start();
-                result = MessageBoxPL.Show("Sure?", "Ask", buttons, MessageBoxPL.PLMessageBoxIcon.Question, defaultButton);
-            }
+            User.Dismissing(() => result = MessageBoxPL.Show("Sure?", "Ask", buttons, MessageBoxPL.PLMessageBoxIcon.Question, defaultButton));
             Assert.Equal(expected, result);
         }
 
@@ -84,6 +70,16 @@ namespace RALDEVEL.Tests
                 Assert.True(bottom.R < 30 && bottom.B > 230, bottom.ToString());
                 Assert.Equal(form.BackColor.ToArgb(), bmp.GetPixel(0, 0).ToArgb());
             }
+        }
+
+        [Fact]
+        public void PanelRaisesPaintForItsHandlers()
+        {
+            bool painted = false;
+            form.Panel.Paint += delegate { painted = true; };
+            using (var bmp = new Bitmap(300, 80))
+                form.Panel.DrawToBitmap(bmp, new Rectangle(0, 0, 300, 80));
+            Assert.True(painted);
         }
 
         [Fact]

@@ -49,6 +49,31 @@ namespace RALDEVEL.Tests
             return answered;
         }
 
+        /// <summary>
+        /// Runs the action and presses each dialog's active button, as Enter would. Returns the
+        /// captions of the dialogs that showed.
+        /// </summary>
+        public static List<string> Dismissing(Action action)
+        {
+            var shown = new List<string>();
+            using (var timer = new Timer { Interval = 30 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form.Modal && form.Visible && form.ActiveControl is Button)
+                        {
+                            shown.Add(form.Text);
+                            ((Button)form.ActiveControl).PerformClick();
+                            return;
+                        }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
         static Button FindButton(Control parent, string caption)
         {
             foreach (Control c in parent.Controls)

@@ -205,6 +205,7 @@ namespace CyteZo
         Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(r, base.BackColor, _GradientColor, (float)90);
 
         g.FillRectangle(b, r); 
+        b.Dispose();
         
         if (_borderRequired)
         {
@@ -214,8 +215,10 @@ namespace CyteZo
           g.DrawLine(pen, this.Width-1, 1, this.Width-1, this.Height-1);
           g.DrawLine(pen, this.Width-1, this.Height-1, 1, this.Height-1);
           g.DrawLine(pen, 1, this.Height-1, 1, 1);
+          pen.Dispose();
         }
       }
+      base.OnPaint(e);
     }
     
     protected override void Dispose( bool disposing )

@@ -74,6 +74,9 @@ namespace CyteZo
             if (disposing && components != null)
             {
                 components.Dispose();
+                // Hidden pages are not children any more, so the base does not dispose them.
+                foreach (TabPage page in _TPCol.Values)
+                    page.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -102,13 +102,15 @@ namespace CyteZo
             _ObjGrdVou.AfterRowDelete += new EventHandler(_ObjGrdVou_AfterRowDelete);
             _ObjGrdVou.CellLeave += new DataGridViewCellEventHandler(_ObjGrdVou_CellLeave);
             _ObjGrdVou.CellEnter += new DataGridViewCellEventHandler(_ObjGrdVou_CellEnter);
+            // The grid holds the focus, so its function keys are handed to OnKeyDown.
+            _ObjGrdVou.KeyDown += delegate(object sender, KeyEventArgs k) { OnKeyDown(k); };
             base.OnCreateControl();
         }
 
         /// <summary>
         /// Columns 2 and 3 are debit and credit, following the AddRange order. An empty cell is
         /// prefilled from the balance label when editing starts. Those labels carry N2 formatting,
-        /// commas included.
+        /// so the commas are stripped.
         /// </summary>
         void _ObjGrdVou_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
@@ -118,13 +120,13 @@ namespace CyteZo
                 (e.ColumnIndex == 2 && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
             {
                 if (lbl_balDr.Text!=string.Empty)
-                    _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balDr.Text;
+                    _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balDr.Text.Replace(",", "");
             }
             else if ((e.ColumnIndex == 3 && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty) ||
                 (e.ColumnIndex == 3 && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
             {
                 if (lbl_balCr.Text!=string.Empty)
-                    _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balCr.Text;
+                    _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balCr.Text.Replace(",", "");
             }
 
         }
@@ -273,7 +275,7 @@ namespace CyteZo
                         {
                             dblDRTotal += debit;
                         }
-                        if (dblCRTotal == dblDRTotal)
+                        if (Math.Round(dblCRTotal - dblDRTotal, 2) == 0)
                         {
                             dblCRTotal = 0;
                             dblDRTotal = 0;
@@ -386,12 +388,12 @@ namespace CyteZo
                                 string opphead = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i]["opphead"]);
 
                                 xCommitmentStrTotal += xCommitmentStr;
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<led>" + ledid + "</led>";
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<nar>" + naration + "</nar>";
+                                xCommitmentStrTotal = xCommitmentStrTotal + "<led>" + System.Security.SecurityElement.Escape(ledid) + "</led>";
+                                xCommitmentStrTotal = xCommitmentStrTotal + "<nar>" + System.Security.SecurityElement.Escape(naration) + "</nar>";
                                 xCommitmentStrTotal = xCommitmentStrTotal + "<cr>" + credit + "</cr>";
                                 xCommitmentStrTotal = xCommitmentStrTotal + "<dr>" + debit + "</dr>";
                                 xCommitmentStrTotal = xCommitmentStrTotal + "<vtype>" + vType + "</vtype>";
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<oppled>" + opphead + "</oppled>";
+                                xCommitmentStrTotal = xCommitmentStrTotal + "<oppled>" + System.Security.SecurityElement.Escape(opphead) + "</oppled>";
 
                                 xCommitmentStrTotal += xCommitmentStr.Replace("<", "</");                           
                             
@@ -635,7 +637,7 @@ namespace CyteZo
             // A positive balance means debits exceed credits, so the shortfall is shown under the
             // credit column. Example: Dr 500, Cr 300 shows 200.00 in lbl_balCr and leaves
             // lbl_balDr empty. Only one balance label is ever filled.
-            dblBalance = dblDebitTotal - dblCreditTotal;
+            dblBalance = Math.Round(dblDebitTotal - dblCreditTotal, 2);
             if (dblBalance != 0)
             {
                 if (dblBalance > 0)
@@ -660,14 +662,14 @@ namespace CyteZo
 
         /// <summary>
         /// This shows its own message and returns false. GetData then returns an empty string.
-        /// Payment checks only the debit balance label and Receipt only the credit balance label.
-        /// For Journal and Contra only the overall balance is checked.
+        /// Only one balance label is ever filled, so their sum is the outstanding balance. For
+        /// Journal and Contra only the overall balance is checked.
         /// </summary>
         internal bool isValidData()
         {
             if (_voucherTypes == ACVoucherTypes.Payment)
             {
-               double dblBalance =DORLETIX.Utils.CnvToDouble( lbl_balDr.Text.Replace(",", ""));
+               double dblBalance =DORLETIX.Utils.CnvToDouble( lbl_balDr.Text.Replace(",", "")) + DORLETIX.Utils.CnvToDouble( lbl_balCr.Text.Replace(",", ""));
                     if (dblBalance != 0)
                     {
                         DORLETIX.MessageBoxPL.Show("Account Not Tally", "Alert", DORLETIX.MessageBoxPL.PLMessageBoxButtons.OK,
@@ -683,7 +685,7 @@ namespace CyteZo
             }
             else if (_voucherTypes == ACVoucherTypes.Receipt)
             {
-              double dblBalance =DORLETIX.Utils.CnvToDouble( lbl_balCr.Text.Replace(",", ""));
+              double dblBalance =DORLETIX.Utils.CnvToDouble( lbl_balCr.Text.Replace(",", "")) + DORLETIX.Utils.CnvToDouble( lbl_balDr.Text.Replace(",", ""));
                     if (dblBalance != 0)
                     {
                         DORLETIX.MessageBoxPL.Show("Account Not Tally", "Alert", DORLETIX.MessageBoxPL.PLMessageBoxButtons.OK,
@@ -735,7 +737,7 @@ namespace CyteZo
                 else if (debit != 0)
                     dblDRTotal += debit;
 
-                if (dblCRTotal == dblDRTotal)
+                if (Math.Round(dblCRTotal - dblDRTotal, 2) == 0)
                 {
                     dblCRTotal = 0;
                     dblDRTotal = 0;
@@ -763,8 +765,8 @@ namespace CyteZo
 
         /// <summary>
         /// A group fails when it has more than one debit and more than one credit row, when all
-        /// amounts are zero, or when both sides are nonzero and unequal. Any row whose credit is
-        /// zero counts as a debit row, even if its debit is also zero.
+        /// amounts are zero, or when its sides differ to the cent, one side empty included. Any
+        /// row whose credit is zero counts as a debit row, even if its debit is also zero.
         /// </summary>
         private bool isTally(DataTable temDt)
         {
@@ -797,7 +799,7 @@ namespace CyteZo
             {
                 return false;
             }
-            else if (db != 0 && cr != 0 && (db != cr))
+            else if (Math.Round(db - cr, 2) != 0)
             {
                 return false;
             }
