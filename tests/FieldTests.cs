@@ -107,9 +107,12 @@ namespace RALDEVEL.Tests
         [Fact]
         public void RichTextBoxMarksTheFormOnlyOnARealEdit()
         {
-            var notes = new RichTextBoxPL { Name = "rtbNotes", SpParameter = "@p_Notes", Top = 230 };
+            var notes = new RichTextBoxPL { Name = "rtbNotes", SpParameter = "@p_Notes", Top = 230, Text = "preset" };
             form.Controls.Add(notes);
             User.Show(form);
+            User.Focus(notes);
+            User.Focus(form.Email);
+            Assert.False(form.ValueChangedStatus);
             notes.ControlValue = "loaded";
 
             User.Focus(notes);
@@ -146,6 +149,18 @@ namespace RALDEVEL.Tests
                 bool framed = Enumerable.Range(0, bmp.Width).Any(x => Enumerable.Range(0, bmp.Height).Any(y => bmp.GetPixel(x, y).ToArgb() == Color.Lime.ToArgb()));
                 Assert.True(framed);
             }
+        }
+
+        [Fact]
+        public void CalendarRepaintLeavesTheFocusInAnotherField()
+        {
+            var calendar = new GarvaVan.Calendar { SpParameter = "@p_Joined", Top = 230 };
+            form.Controls.Add(calendar);
+            User.Show(form);
+            User.Focus(form.Name);
+
+            calendar.Refresh();
+            Assert.True(form.Name.Focused);
         }
 
         [Fact]

@@ -146,18 +146,60 @@ namespace RALDEVEL.Tests
         }
 
         [Fact]
+        public void ComboBoxOnAPlainFormGivesABlankRowUntilAChoice()
+        {
+            using (var plain = new Form())
+            {
+                var combo = new ComboBoxPL();
+                plain.Controls.Add(combo);
+                User.Show(plain);
+                var cities = new DataTable();
+                cities.Columns.Add("Code");
+                cities.Columns.Add("City");
+                cities.Rows.Add("1", "London");
+                combo.LoadData(cities, "City", "Code");
+
+                combo.SelectedIndex = -1;
+                Assert.Equal("", Utils.CnvToStr(combo.GetSelectedRow["Code"]));
+                combo.SelectedIndex = 1;
+                Assert.Equal("London", combo.GetSelectedRow["City"]);
+            }
+        }
+
+        [Fact]
         public void TextBoxFormatsAndCasesItsTextOnLeaving()
         {
             var amount = new TextBoxPL { Name = "txtAmount", DataType = TextDataType.Double, AfterDecimal = 2 };
             var city = new TextBoxPL { Name = "txtTown", TextCase = TextDataCase.Sentencecase };
             form.Panel.Controls.AddRange(new Control[] { amount, city });
 
+            bool left = false;
+            city.Leave += delegate { left = true; };
             User.Type(amount, "1234.5");
             User.Type(city, "nEW yORK");
             User.Focus(form.Email);
 
             Assert.Equal("1234.50", amount.Text);
             Assert.Equal("New york", city.Text);
+            Assert.True(left);
+        }
+
+        [Fact]
+        public void WatermarkNeverTakesThePlaceOfTheValue()
+        {
+            var town = new TextBoxPL { Name = "txtTown", Watermark = "Town" };
+            form.Panel.Controls.Add(town);
+            User.Type(town, "Leeds");
+            User.Focus(form.Email);
+            town.ClearControl(false);
+            Assert.Equal("Leeds", town.Text);
+
+            User.Focus(town);
+            town.Text = "";
+            User.Type(town, "York");
+            Assert.Equal("York", town.Text);
+            User.Focus(form.Email);
+            Assert.Equal("York", town.ControlValue);
         }
 
         [Fact]

@@ -166,7 +166,9 @@ namespace GarvaVan
 				objTextBox.Focus();
 			}
 			base.OnPaint(pe);
-			objTextBox.Focus();
+			// Only a calendar that holds the focus hands it to its hidden box.
+			if (this.ContainsFocus)
+				objTextBox.Focus();
 			_isloading = false;
 		}
 		protected override void OnGotFocus(EventArgs e)
@@ -182,8 +184,8 @@ namespace GarvaVan
 			{
 				this.Cursor = Cursors.Hand;
 				// Pointing at a navigation arrow or the footer date clears this flag, so the click
-				// that follows moves the calendar without closing the host form; the click handler
-				// then sets it back to true.
+				// that follows moves the calendar without closing the host form; the click handler,
+				// or pointing at a date cell again, sets it back to true.
 				_clickOnClose=false;
 			}
 			else if(_monNextImgRec.Contains(new Point(e.X, e.Y)))
@@ -220,12 +222,14 @@ namespace GarvaVan
 				{
 					// Ceiling turns pixel offsets into the 1-based row and column that GetSelDate
 					// expects. Example with 25 px cells: X = 60 gives 2.4, so column 3.
-					double Dtemp = Math.Ceiling(CursorClientPoint.X / _calCellWidth);
+					double Dtemp = Math.Min(7, Math.Ceiling(CursorClientPoint.X / _calCellWidth));
 					double Dtemp1 = Math.Ceiling((CursorClientPoint.Y - Y) / _calCellHeight);
 					if (GetSelDate(Dtemp1, Dtemp, false))
 					{
 						this.Cursor = Cursors.Hand;
 						_isValidCalCell = true;
+						// Back on a date cell, a click closes the host form again.
+						_clickOnClose = true;
 						// Tooltip keys use the same "dd-MMM-yyyy" text as AddToolTip, so both
 						// sides must keep that format.
 						if (_toolTipCol.Contains(_mouseDateTime.ToString("dd-MMM-yyyy")))
@@ -433,7 +437,7 @@ namespace GarvaVan
 			Rectangle Container = new Rectangle(PreviousRec, new Size(this.Width, this.Height - Y  - _FooterHeight));
 			if(Container.Contains(CursorClientPoint))
 			{
-				double Dtemp = Math.Ceiling(CursorClientPoint.X / _calCellWidth);
+				double Dtemp = Math.Min(7, Math.Ceiling(CursorClientPoint.X / _calCellWidth));
 				double Dtemp1 = Math.Ceiling((CursorClientPoint.Y - Y) / _calCellHeight);
 				if(GetSelDate(Dtemp1, Dtemp, true))
 					IsCaptured = true;
@@ -828,7 +832,10 @@ namespace GarvaVan
 				}
 			}
 			catch
-			{}
+			{
+				// A date out of range or a throwing handler must not leave later moves blocked.
+				_isloading = false;
+			}
 		}
 		private bool IsValidDate(double date)
 		{
@@ -1320,12 +1327,12 @@ namespace GarvaVan
 		{}
 		public void ClearControl(bool ClearingRequired)
 		{
-			if(_clearingRequired)	SelectedDate = Utils.CnvToDate(_defaultValue);
+			if(ClearingRequired)	SelectedDate = Utils.CnvToDate(_defaultValue);
 			_valueChanged = false;
 		}
 		public void ClearControl(bool ClearingRequired, string DefaultText)
 		{
-			if(_clearingRequired) SelectedDate = Utils.CnvToDate(DefaultText);
+			if(ClearingRequired) SelectedDate = Utils.CnvToDate(DefaultText);
 			_valueChanged = false;
 		}
 		#endregion

@@ -90,9 +90,10 @@ namespace GarvaVan
 		/// </summary>
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
-			if ((MasterForm)this.FindForm() != null && _savingRequired)
+			MasterForm frm = this.FindForm() as MasterForm;
+			if (frm != null && _savingRequired)
 			{
-				((MasterForm)this.FindForm()).ValueChangedStatus = true;
+				frm.ValueChangedStatus = true;
 				ValueChanged = true;
 			}
 			base.OnSelectedIndexChanged (e);
@@ -186,7 +187,7 @@ namespace GarvaVan
 		{
 			get
 			{
-				if (_baseDt.Rows.Count >0)
+				if (_baseDt.Rows.Count >0 && this.SelectedIndex >= 0)
 				{
 					int index = 0;
 					index = this.SelectedIndex ;

@@ -56,7 +56,7 @@ namespace GarvaVan {
       get { return _isValidOutPut;}
     }
 
-    [Category("DORLETIX"),Browsable(false),DefaultValue(true)]
+    [Category("DORLETIX"),Browsable(false),DefaultValue(false)]
     public bool SmartTab {
       get {return _smartTab; }
       set { _smartTab = value; }
@@ -150,7 +150,7 @@ namespace GarvaVan {
       }
     }
 
-    [Category("DORLETIXAdds"), Browsable(true), DefaultValue(typeof(Color),"Transparent")]
+    [Category("DORLETIXAdds"), Browsable(true), DefaultValue(typeof(Color),"101,147,207")]
     public Color BorderColor {
       get { return _borderColor; }
       set {
@@ -238,16 +238,19 @@ namespace GarvaVan {
           // drawn.
           LinearGradientBrush b = new LinearGradientBrush(r, BackColor, _backgroundGradientColor, 90f );
           pe.Graphics.FillRectangle( b, r );
+          b.Dispose();
       
           string FirstChar = Text.Substring(0,1);
           SizeF textSize = pe.Graphics.MeasureString(Text,Font);
           PointF location =GetLocation(textSize);
-          pe.Graphics.DrawString(Text,Font,new SolidBrush(ForeColor), location);
+          using(SolidBrush textBrush = new SolidBrush(ForeColor))
+            pe.Graphics.DrawString(Text,Font,textBrush, location);
           if(_isMandatory) {
             // The first letter is drawn again at the same point and in the same font, on top of
             // the full text. Only the first glyph changes colour, so these two calls must keep the
             // same location and font.
-            pe.Graphics.DrawString( FirstChar,Font,new SolidBrush(_mandatoryColor), location);
+            using(SolidBrush mandatoryBrush = new SolidBrush(_mandatoryColor))
+              pe.Graphics.DrawString( FirstChar,Font,mandatoryBrush, location);
           }
         }
         if(_borderRequired) {
@@ -258,6 +261,7 @@ namespace GarvaVan {
           pe.Graphics.DrawLine(p,Width-1,1,Width-1,Height-1);
           pe.Graphics.DrawLine(p,Width-1,Height-1,1,Height-1);
           pe.Graphics.DrawLine(p,1,Height-1,1,1);
+          p.Dispose();
         }
       } catch {}
     }

@@ -43,7 +43,7 @@ namespace GarvaVan
         private string _tooltip = "";
 
         #region DorleTixCom Members
-        [Category("DORLETIX"), Browsable(true), DefaultValue(false)]
+        [Category("DORLETIX"), Browsable(true), DefaultValue(true)]
         public bool IsMandatory
         {
             get
@@ -65,7 +65,7 @@ namespace GarvaVan
             get { return _isValidOutPut; }
         }
 
-        [Category("DORLETIX"), Browsable(true), DefaultValue(true)]
+        [Category("DORLETIX"), Browsable(true), DefaultValue(false)]
         public bool SmartTab
         {
             get { return _smartTab; }
@@ -93,7 +93,7 @@ namespace GarvaVan
             set { _valueChanged = value; }
         }
 
-        [Category("DORLETIX"), Browsable(true), DefaultValue("Please Set Lable")]
+        [Category("DORLETIX"), Browsable(true), DefaultValue("Please Enter A Value")]
         public string ErrorMessage
         {
             get { return _errorMessage; }
@@ -226,6 +226,10 @@ namespace GarvaVan
         {
             // Saves the current colour before switching, so OnLostFocus can restore it.
             this._backColor = this.BackColor;
+            // Until the box is changed, the text it holds on entry is the one leaving compares
+            // with.
+            if (!_valueChanged)
+                _oldValue = Text;
             this.BackColor = FocusedColor;
 
             // Takes on the form-level changed status: if the form is already marked changed, this

@@ -290,10 +290,13 @@ namespace GarvaVan
             }
             set
             {
-                // Assigning "" shows the watermark instead. It leaves _oldValue unchanged, unlike
-                // a non-empty value. _isEmpty is set after base.Text: Mono's setter compares the
-                // new text with this getter and would skip an empty watermark.
-                if (value == "")
+                // Assigning "" shows the watermark instead, unless the box has the focus and the
+                // user is about to type. It leaves _oldValue unchanged, unlike a non-empty value.
+                // _isEmpty is set after base.Text: Mono's setter compares the new text with this
+                // getter and would skip an empty watermark.
+                if (value == "" && this.Focused)
+                    base.Text = "";
+                else if (value == "")
                 {
                     base.ForeColor = this._waterMarkColor;
                     base.Text = this._waterMark;
@@ -648,7 +651,7 @@ namespace GarvaVan
 			if(this._TextCase == PLEnums.TextDataCase.Sentencecase)
 				this.Text = DORLETIX.Utils.CnvToSentenceCase(this.Text);
 
-			
+			base.OnLeave(e);
 		}
         #endregion //Event handlers ...
 
@@ -680,7 +683,7 @@ namespace GarvaVan
 
         public bool Emailvalid(string value)
         {
-            System.Text.RegularExpressions.Regex Email = new System.Text.RegularExpressions.Regex(@"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+            System.Text.RegularExpressions.Regex Email = new System.Text.RegularExpressions.Regex(@"^\s*\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*\s*$");
             return Email.IsMatch(value);
         }
 
@@ -716,18 +719,19 @@ namespace GarvaVan
         {
             if (ClearingRequired)
                 this.Clear();
-            this._oldValue = "";
             this._foreColor = Color.Black;
 
             //FOR WATERMARK FEATURE ...
             
-                if (this._waterMark.Trim() != string.Empty)
+                if (ClearingRequired && this._waterMark.Trim() != string.Empty)
                 {
                     this._isEmpty = true;
                     base.ForeColor = this._waterMarkColor;
                     base.Text = this._waterMark;
                 }
 
+            // What the box now holds is what leaving it compares with.
+            this._oldValue = this.Text;
             this._valueChanged = false;
 
         } 
@@ -738,18 +742,18 @@ namespace GarvaVan
             if (ClearingRequired)
                 this.Text = DefaultText;
 
-            this._oldValue = "";
-
             this._foreColor = System.Drawing.Color.Black;
 
             // When a watermark is set it replaces DefaultText on screen, and Text then reads as
-            // "".
-            if (this._waterMark.Trim() != string.Empty)
+            // "". A kept text stays.
+            if (ClearingRequired && this._waterMark.Trim() != string.Empty)
             {
                 this._isEmpty = true;
                 base.ForeColor = this._waterMarkColor;
                 base.Text = this._waterMark;
             }
+            // What the box now holds is what leaving it compares with.
+            this._oldValue = this.Text;
             this._valueChanged = false;
         }
 
