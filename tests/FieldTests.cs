@@ -44,7 +44,7 @@ namespace RALDEVEL.Tests
             ledgers.Columns.Add("Code");
             ledgers.Columns.Add("Name");
             ledgers.Rows.Add(1, "A1", "Alpha");
-            ledgers.Rows.Add(2, "B1", "Beta");
+            ledgers.Rows.Add(2, "B", "Beta & Co");
             ledgers.Rows.Add(3, "B2", "Bravo");
             ledgers.Rows.Add(4, "C1", DBNull.Value);
             var lookUp = new FindControlPL { Name = "fcLedger", SpParameter = "@p_Ledger", SmartTab = false, Top = 230 };
@@ -75,6 +75,24 @@ namespace RALDEVEL.Tests
             Assert.Equal("3", lookUp.SelectedValue);
             Assert.Equal("Bravo", lookUp.SelectedDescription);
             Assert.True(form.ValueChangedStatus);
+        }
+
+        [Fact]
+        public void LookUpShowsAValueWhoseCodeStartsAnotherAndGivesItsRowAsXml()
+        {
+            var lookUp = LedgerLookUp();
+            lookUp.SelectedValue = "2";
+
+            Assert.Equal("B", lookUp.SelectedCode);
+            Assert.Equal("Beta & Co", lookUp.SelectedDescription);
+            var row = new XmlDocument();
+            row.LoadXml(lookUp.SelectedXml);
+            Assert.Equal("Beta & Co", row.DocumentElement["Name"].InnerText);
+
+            var empty = new FindControlPL();
+            empty.LoadData(new DataTable { Columns = { "Code", "Name", "Id" } }, "Code", "Name", "Id");
+            empty.SelectedValue = "2";
+            Assert.Equal("", empty.SelectedValue);
         }
 
         [Fact]

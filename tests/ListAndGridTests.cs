@@ -201,6 +201,12 @@ namespace RALDEVEL.Tests
             Assert.False(grid.IsValidOutPut);
             Assert.Equal("Item please", grid.ErrorMessage);
             Assert.Equal(1, grid.CurrentCell.RowIndex);
+
+            grid.ControlValue = "<ResultDS><Rslt><Item>C</Item><Qty></Qty></Rslt></ResultDS>";
+            Assert.Equal("C", grid.Rows[0].Cells[0].Value);
+            ((DataTable)grid.DataSource).Rows.Clear();
+            grid.AllowUserToAddRows = false;
+            User.Raise(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Enter));
         }
 
         void Edit(DataGridView grid, int row, int column, string typed)
@@ -278,6 +284,24 @@ namespace RALDEVEL.Tests
 
             Assert.Equal("2", grid.Rows[0].Cells[0].Value);
             Assert.True(gotFocus);
+        }
+
+        [Fact]
+        public void LookUpCellOfAnUnboundColumnTakesNoValueFromAnotherTableColumn()
+        {
+            var ledgers = new DataTable { Columns = { "Code", "Name", "Id" } };
+            ledgers.Rows.Add("B1", "Bank", "2");
+            var column = new PLFindControlColumn { Name = "Ledger", CodeColumn = "Code", DescriptionColumn = "Name", ValueMember = "Id" };
+            column.DataSource = ledgers;
+
+            var grid = Grid(new PLTextBoxColumn { Name = "Note", DataPropertyName = "Note" }, column);
+            var rows = new DataTable { Columns = { "Note", "Other" } };
+            rows.Rows.Add("paid", "2");
+            grid.DataSource = rows;
+            using (var bmp = new Bitmap(grid.Width, grid.Height))
+                grid.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
+
+            Assert.Null(grid.Rows[0].Cells[1].Value);
         }
     }
 }

@@ -90,7 +90,7 @@ namespace GarvaVan
         /// True : Represents Field Must be Filled by user.
         /// False : Represents Field Not Must be filled by user.
         /// </summary>
-        [Category("DORLETIX"), DefaultValue(false)]
+        [Category("DORLETIX"), DefaultValue(true)]
         public bool IsMandatory
         {
             get { return _isMandatory; }
@@ -825,7 +825,7 @@ namespace GarvaVan
             Keys key = keyData & Keys.KeyCode;
             if (key == Keys.Return)
             {
-                if (CurrentCell.ColumnIndex == Columns.Count - 1)
+                if (CurrentCell != null && CurrentCell.ColumnIndex == Columns.Count - 1)
                     SendKeys.Send("{TAB}");
                 return ProcessRightKey(keyData);
             }
@@ -838,7 +838,7 @@ namespace GarvaVan
         {
             if (e.KeyCode == Keys.Return)
             {
-                if (CurrentCell.ColumnIndex == Columns.Count - 1)
+                if (CurrentCell != null && CurrentCell.ColumnIndex == Columns.Count - 1)
                     SendKeys.Send("{TAB}");
                 return ProcessRightKey(e.KeyData);
             }
@@ -1008,7 +1008,7 @@ namespace GarvaVan
                     {
                         object rowIdx = CurrentRow.Index;
                         if (rowIdx != null)
-                            if (Utils.CnvToInt(rowIdx) < this.Rows.Count - 1)
+                            if (!this.CurrentRow.IsNewRow)
                                 this.Rows.RemoveAt(Utils.CnvToInt(rowIdx));
                     }
                 }
@@ -1101,7 +1101,8 @@ namespace GarvaVan
                     for (int col = 0; col < Columns.Count; col++)
                     {
                         IGridViewCols myCol = (IGridViewCols)this.Columns[col];
-                        String colName = this.Columns[col].DataPropertyName;
+                        // An unbound column is written under its Name.
+                        String colName = this.Columns[col].DataPropertyName != "" ? this.Columns[col].DataPropertyName : this.Columns[col].Name;
                         bool SaveTAg = myCol.SavingRequired;
                         if (SaveTAg)
                         {
@@ -1247,6 +1248,8 @@ namespace GarvaVan
                                     else
                                         dtSource.Rows[iRow][colNm] = tValue;
                                 }
+                                else if (tValue == string.Empty && dtSource.Columns[colNm].DataType != typeof(string))
+                                    dtSource.Rows[iRow][colNm] = DBNull.Value;
                                 else
                                     dtSource.Rows[iRow][colNm] = tValue;
 

@@ -153,7 +153,7 @@ namespace GarvaVan
         string _errorMessage = "Please Select At-Least One Item";
 
         [Category("DORLETIX")]
-        [DefaultValue("Please Enter Date")]
+        [DefaultValue("Please Select At-Least One Item")]
         public string ErrorMessage
         {
             get { return _errorMessage; }
@@ -384,7 +384,7 @@ namespace GarvaVan
                         _ColumnName = Utils.CnvToStr(_dataSourceDt.Columns[i].ColumnName);
                         _Value = Utils.CnvToStr(_dataSourceDt.Rows[_selectedRowIndex][i]);
                         _strReturn = _strReturn + "<" + _ColumnName
-                                        + ">" + _Value + "</" + _ColumnName + ">";
+                                        + ">" + System.Security.SecurityElement.Escape(_Value) + "</" + _ColumnName + ">";
                     }
 
                     _strReturn += "</DsRoot>";
@@ -751,6 +751,7 @@ namespace GarvaVan
             g.DrawLine(p, this.Width - 1, 1, this.Width - 1, this.Height - 1);
             g.DrawLine(p, this.Width - 1, this.Height - 1, 1, this.Height - 1);
             g.DrawLine(p, 1, this.Height - 1, 1, 1);
+            p.Dispose();
         }
 
         #region Component Designer generated code
@@ -1239,26 +1240,28 @@ namespace GarvaVan
                 if (_descriptionRequired)
                     lbl_description.Visible = true;
                 lbl_description.BackColor = Color.White;
-                string str = _dataSourceDt.Columns[_DescriptionColumnName].ColumnName;
+                string str = _DescriptionColumnName;
                 // The value is quoted as a string literal and apostrophes are doubled, so "O'Neil"
-                // becomes ValueCol = 'O''Neil'. Only the first matching row is used.
+                // becomes ValueCol = 'O''Neil'. Only the first matching row is used. Before data
+                // is loaded no row matches.
                 str = _ValueColumnName + " = '" + (_selectedValue ?? "").Replace("'", "''") + "'";
-                DataRow[] rowCol = _dataSourceDt.Select(str);
+                DataRow[] rowCol = _dataSourceDt.Columns.Contains(_ValueColumnName) ? _dataSourceDt.Select(str) : new DataRow[0];
                 if (rowCol.Length > 0)
                 {
+                    // With a description shown, the text box gets the code column. Without one,
+                    // the text box is the only display, so it gets the description. It is written
+                    // first: its TextChanged clears a choice that the lines below then make.
+                    if (_descriptionRequired && _dataSourceDt.Columns.Contains(_CodeColumnName))
+                        txt_code.Text = Utils.CnvToStr(rowCol[0][_CodeColumnName]);
+                    else
+                        if (_dataSourceDt.Columns.Contains(_DescriptionColumnName))
+                            txt_code.Text = Utils.CnvToStr(rowCol[0][_DescriptionColumnName]);
                     _selectedRowIndex = _dataSourceDt.Rows.IndexOf(rowCol[0]);
                     if (_descriptionRequired)
                     {
                         if (_dataSourceDt.Columns.Contains(_DescriptionColumnName))
                             lbl_description.Text = Utils.CnvToStr(rowCol[0][_DescriptionColumnName]);
                     }
-                    // With a description shown, the text box gets the code column. Without one,
-                    // the text box is the only display, so it gets the description.
-                    if (_descriptionRequired && _dataSourceDt.Columns.Contains(_CodeColumnName))
-                        txt_code.Text = Utils.CnvToStr(rowCol[0][_CodeColumnName]);
-                    else
-                        if (_dataSourceDt.Columns.Contains(_DescriptionColumnName))
-                            txt_code.Text = Utils.CnvToStr(rowCol[0][_DescriptionColumnName]);
 
                     if (_dataSourceDt.Columns.Contains(_ValueColumnName))
                         _selectedValue = Utils.CnvToStr(rowCol[0][_ValueColumnName]);

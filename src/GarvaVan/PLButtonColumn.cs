@@ -38,7 +38,7 @@ namespace GarvaVan
 			set {_savingRequired = value;}
 		}
 		
-		[Category("DORLETIX"),Browsable(true),DefaultValue("Please Enter Date")]
+		[Category("DORLETIX"),Browsable(true),DefaultValue("Please Enter A Value")]
 		public string ErrorMessage
 		{
 			get {			return _errorMessage;}

@@ -262,20 +262,19 @@ namespace GarvaVan
                             }
                             else
                             {
-                                // When Value is null, the value is read from the grid's bound
-                                // DataTable at the same row and column index and written back to
-                                // the cell. This assumes grid columns and table columns are in the
-                                // same order.
+                                // When Value is null, the value is read from the row's bound
+                                // item, under the column's DataPropertyName, and written back to
+                                // the cell. A column that the table lacks throws and is left out.
                                 if (this.DataGridView.DataSource != null)
                                 {
-                                    val = Utils.CnvToStr(((DataTable)this.DataGridView.DataSource).Rows[rowIndex].ItemArray[col]);
+                                    val = Utils.CnvToStr(((DataRowView)this.DataGridView.Rows[rowIndex].DataBoundItem)[this.OwningColumn.DataPropertyName]);
                                     this.DataGridView.Rows[rowIndex].Cells[col].Value = val;
                                 }
                             }
                         }
                         catch
                         {
-                            val = Utils.CnvToStr(((DataTable)this.DataGridView.DataSource).Rows[rowIndex].ItemArray[col]);
+                            val = Utils.CnvToStr(((DataRowView)this.DataGridView.Rows[rowIndex].DataBoundItem)[this.OwningColumn.DataPropertyName]);
                             this.DataGridView.Rows[rowIndex].Cells[col].Value = val;
                         }
 

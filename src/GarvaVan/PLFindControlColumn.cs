@@ -51,7 +51,7 @@ namespace GarvaVan
         private string _errorMessage = "Please Enter A Value";
         [Category("DORLETIX")]
         [Browsable(true)]
-        [DefaultValue("Please Enter Date")]
+        [DefaultValue("Please Enter A Value")]
         public string ErrorMessage
         {
             set { _errorMessage = value; }
@@ -318,6 +318,10 @@ namespace GarvaVan
                 col.Columns = this._columns;
                 col.ColumnDisplayType = this._columnDisplayType;
                 col._codeTxtWidth = this._codeTxtWidth;
+                col._isMandatory = this._isMandatory;
+                col._savingRequired = this._savingRequired;
+                col._errorMessage = this._errorMessage;
+                col._trimRequired = this._trimRequired;
                 return col;
             }
             catch

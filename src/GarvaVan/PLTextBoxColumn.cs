@@ -34,7 +34,7 @@ namespace GarvaVan
         private string _errorMessage = "Please Enter A Value";
         [Category("DORLETIX")]
         [Browsable(true)]
-        [DefaultValue("Please Enter Date")]
+        [DefaultValue("Please Enter A Value")]
         public string ErrorMessage
         {
             set { _errorMessage = value; }

@@ -101,7 +101,7 @@ namespace GarvaVan
             }
         }
         
-        [Category("DORLETIX"), Browsable(true), DefaultValue("Please Enter Date")]
+        [Category("DORLETIX"), Browsable(true), DefaultValue("Please Enter A Value")]
         public string ErrorMessage
         {
             get
