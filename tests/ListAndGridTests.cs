@@ -77,6 +77,24 @@ namespace RALDEVEL.Tests
         }
 
         [Fact]
+        public void ListDropsADeletedRowFromItsXmlAndTakesTheGlobalFont()
+        {
+            var list = new ListViewNormalPL { UseGlobalSettings = true, UseGlobalFont = true,
+                CheckBoxes = true, EditableColumnIndex = 2, EditableValue = "Y" };
+            AddHeaders(list.Columns);
+            form.Controls.Add(list);
+            list.LoadData(Orders(3));
+            Application.DoEvents();
+            Assert.Equal(Utils.CommonFont, list.Font);
+
+            list.CreateMenu();
+            list.Items[1].Selected = true;
+            ((MenuItem)typeof(ListViewNormalPL).GetField("_DeleteRow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list)).PerformClick();
+            DataTable back = Utils.CnvXmlToDataTable(list.ControlValue);
+            Assert.Equal(new object[] { "C1", "C3" }, back.Rows.Cast<DataRow>().Select(r => r["Code"]));
+        }
+
+        [Fact]
         public void AppendedRowShowsItsValues()
         {
             var list = new ListViewNormalPL();
@@ -114,6 +132,10 @@ namespace RALDEVEL.Tests
             Assert.Equal(3, list.CurrentPage);
             Assert.Equal(4, list.Items.Count);
             Assert.Equal("C37", list.Items[0].Text);
+
+            list.DataSource = null;
+            User.Click(list.Controls.OfType<CyteZo.GroupBoxPL>().Single().Controls.OfType<Button>().First());
+            Assert.Empty(list.Items);
 
             Assert.True(list.ClearingRequired);
             list.ClearControl(list.ClearingRequired);

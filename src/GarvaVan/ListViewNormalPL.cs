@@ -73,7 +73,7 @@ namespace GarvaVan
 
         #region "Properties"
 
-        [Category("DORLETIX"), Browsable(true), DefaultValue(true)]
+        [Category("DORLETIX"), Browsable(true), DefaultValue(false)]
         public bool IsMandatory
         {
             get { return _isMandatory; }
@@ -388,7 +388,9 @@ namespace GarvaVan
             else
                 OwnerDraw = false;
 
-            this.Font = new Font("Arial", 11f);
+            // The fixed font stands unless the global font was applied above.
+            if (!_useGlobalSettings || !_useGlobalFont)
+                this.Font = new Font("Arial", 11f);
 
             DrawItem += new DrawListViewItemEventHandler(ListViewPL_DrawItem);
             DrawSubItem += new DrawListViewSubItemEventHandler(ListViewPL_DrawSubItem);
@@ -410,7 +412,8 @@ namespace GarvaVan
                 // Width and height are reduced by 2 so the pen stays inside the item bounds.
                 Rectangle rec = new Rectangle(e.Item.Bounds.X, e.Item.Bounds.Y,
                     e.Item.Bounds.Width - 2, e.Item.Bounds.Height - 2);
-                e.Graphics.DrawRectangle(new Pen(_SelectionBorderColor), rec);
+                using (Pen selectionPen = new Pen(_SelectionBorderColor))
+                    e.Graphics.DrawRectangle(selectionPen, rec);
             }
             else
             {
@@ -460,18 +463,25 @@ namespace GarvaVan
                     // The check box is 15 pixels wide and drawn at x 4, so first-column text
                     // starts at 23 to leave a 4-pixel gap.
                     if (e.ColumnIndex == 0)
-                        e.Graphics.DrawString(e.SubItem.Text, DORLETIX.Utils.CommonFont,
-                            new SolidBrush(e.Item.ForeColor), e.Bounds.X + 23, e.Bounds.Y, sf);
+                        using (Font checkFont = DORLETIX.Utils.CommonFont)
+                        using (SolidBrush checkBrush = new SolidBrush(e.Item.ForeColor))
+                            e.Graphics.DrawString(e.SubItem.Text, checkFont, checkBrush, e.Bounds.X + 23, e.Bounds.Y, sf);
                 }
 
                 Rectangle sr;
                 sr = new Rectangle();
                 sr = e.SubItem.Bounds;
+                // With check boxes the first column is filled and written after the box, so the
+                // box drawn above stays in sight.
+                Rectangle textBounds = e.Bounds;
+                if (CheckBoxes && e.ColumnIndex == 0)
+                    sr = textBounds = new Rectangle(e.Bounds.X + 23, e.Bounds.Y, e.Bounds.Width - 23, e.Bounds.Height);
 
-                e.Graphics.FillRectangle(new SolidBrush(e.SubItem.BackColor), sr);
+                using (SolidBrush backBrush = new SolidBrush(e.SubItem.BackColor))
+                    e.Graphics.FillRectangle(backBrush, sr);
 
-                e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font,
-                    new SolidBrush(this.ForeColor), e.Bounds, sf);
+                using (SolidBrush textBrush = new SolidBrush(this.ForeColor))
+                    e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font, textBrush, textBounds, sf);
 
                 #region "Selected Print"
                 // The selection gradient covers the text drawn above, so the text is drawn again
@@ -479,18 +489,19 @@ namespace GarvaVan
                 if (this.Items[e.ItemIndex].Selected)
                 {
                     using (LinearGradientBrush br = new LinearGradientBrush(
-                        e.Bounds, _SelectionBackColor, _SelectionGradiantColor, LinearGradientMode.Horizontal))
+                        textBounds, _SelectionBackColor, _SelectionGradiantColor, LinearGradientMode.Horizontal))
                     {
-                        e.Graphics.FillRectangle(br, e.Bounds);
+                        e.Graphics.FillRectangle(br, textBounds);
                     }
 
 
                     Rectangle rec = new Rectangle(e.Item.Bounds.X, e.Item.Bounds.Y,
                         e.Item.Bounds.Width - 2, e.Item.Bounds.Height - 2);
-                    e.Graphics.DrawRectangle(new Pen(_SelectionBorderColor), rec);
+                    using (Pen selectionPen = new Pen(_SelectionBorderColor))
+                        e.Graphics.DrawRectangle(selectionPen, rec);
 
-                    e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font,
-                        new SolidBrush(this.ForeColor), e.Bounds, sf);
+                    using (SolidBrush textBrush = new SolidBrush(this.ForeColor))
+                        e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font, textBrush, textBounds, sf);
                 }
                 #endregion
             }
@@ -512,16 +523,19 @@ namespace GarvaVan
 
                 // you must use brush icw pen to create shadow & 3D effect
                 e.Graphics.FillRectangle(lgb, e.Bounds.X, 0, e.Bounds.Width - 1, e.Bounds.Height - 1);
+                lgb.Dispose();
 
                 // Add colored rectangle outline 
-                e.Graphics.DrawLine(new Pen(_borderColor),
+                Pen borderPen = new Pen(_borderColor);
+                e.Graphics.DrawLine(borderPen,
                     e.Bounds.X, 0, e.Bounds.X + e.Bounds.Width - 2, 0);
                 // Only the top, bottom and right edges are drawn. A header's left edge is the
                 // right edge of the header before it.
-                e.Graphics.DrawLine(new Pen(_borderColor),
+                e.Graphics.DrawLine(borderPen,
                     e.Bounds.X + 1, e.Bounds.Height - 2, e.Bounds.X + e.Bounds.Width - 2, e.Bounds.Height - 2);
-                e.Graphics.DrawLine(new Pen(_borderColor),
+                e.Graphics.DrawLine(borderPen,
                     e.Bounds.X + e.Bounds.Width - 2, 1, e.Bounds.X + e.Bounds.Width - 2, e.Bounds.Height - 2);
+                borderPen.Dispose();
 
                 using (Font cf = DORLETIX.Utils.CommonFont)
                 {
@@ -681,6 +695,9 @@ namespace GarvaVan
             if (DeletedRow != null)
                 DeletedRow(selObj, e);
             Items.RemoveAt(row);
+            // The loaded table follows the list, so the all-items output drops the row too.
+            if (row < _baseDt.Rows.Count)
+                _baseDt.Rows.RemoveAt(row);
         }
 
         protected override void OnItemChecked(ItemCheckedEventArgs e)
@@ -928,7 +945,7 @@ namespace GarvaVan
                         // is forced to checked, so locked rows always appear in CheckedItems
                         // output. Setting Checked here raises OnItemChecked, whose guard returns
                         // early for these rows as long as EditableValue is not empty.
-                        if ((lst.Checked == false) && lst.SubItems[_editableColumnIndex].Text == _editableValue)
+                        if ((lst.Checked == false) && _editableColumnIndex < lst.SubItems.Count && lst.SubItems[_editableColumnIndex].Text == _editableValue)
                         {
                             lst.Checked = true;
                         }
@@ -975,8 +992,8 @@ namespace GarvaVan
                 else
                 {
                     // In every mode other than checked-items output, the table last passed to
-                    // LoadList is serialised, not the items currently shown, with its schema only
-                    // when SchemaRequired is set.
+                    // LoadList, less the rows deleted from the list, is serialised, with its
+                    // schema only when SchemaRequired is set.
                     string xml = DORLETIX.Utils.CnvDataTableToXml(_baseDt,_schemaRequired);
                     return xml;
                 }

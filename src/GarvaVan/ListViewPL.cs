@@ -75,7 +75,7 @@ namespace GarvaVan
 
         #region DorleTixCom Members
 
-        [Category("DORLETIX"), Browsable(true), DefaultValue(true)]
+        [Category("DORLETIX"), Browsable(true), DefaultValue(false)]
         public bool IsMandatory
         {
             get { return _isMandatory; }
@@ -578,10 +578,10 @@ namespace GarvaVan
                 // Page 3 with RowCount 18 gives end 54 and start 36. With 40 rows the end is cut
                 // to 40, so rows 36 to 39 load. A picker value of 0 gives end 0 and start -18, and
                 // the start check below then loads an empty page instead of indexing a negative
-                // row.
+                // row. With no data source the list is cleared.
                 int _endPos = Utils.CnvToInt(objComboBox.ControlValue) * _rowCount;
                 int _startPos = _endPos - _rowCount;
-                if (_endPos > -1)
+                if (_endPos > -1 && _dataSource != null)
                 {
                     if (_endPos > _dataSource.Rows.Count)
                         _endPos = _dataSource.Rows.Count;
