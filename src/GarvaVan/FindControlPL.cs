@@ -1240,11 +1240,10 @@ namespace GarvaVan
                 if (_descriptionRequired)
                     lbl_description.Visible = true;
                 lbl_description.BackColor = Color.White;
-                string str = _DescriptionColumnName;
                 // The value is quoted as a string literal and apostrophes are doubled, so "O'Neil"
                 // becomes ValueCol = 'O''Neil'. Only the first matching row is used. Before data
                 // is loaded no row matches.
-                str = _ValueColumnName + " = '" + (_selectedValue ?? "").Replace("'", "''") + "'";
+                string str = _ValueColumnName + " = '" + (_selectedValue ?? "").Replace("'", "''") + "'";
                 DataRow[] rowCol = _dataSourceDt.Columns.Contains(_ValueColumnName) ? _dataSourceDt.Select(str) : new DataRow[0];
                 if (rowCol.Length > 0)
                 {
