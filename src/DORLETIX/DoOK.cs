@@ -50,10 +50,7 @@ namespace DORLETIX
 
                     if (ctrl != null)
                     {
-                        string CtrlName = ctrl.GetType().FullName;
                         IPLComProp PLControl = (IPLComProp)ctrl;
-                        bool bSavingRequired = PLControl.SavingRequired;
-
                         bool bValid = PLControl.IsValidOutPut;
                         string Emessage = PLControl.ErrorMessage;
 
@@ -96,10 +93,9 @@ namespace DORLETIX
                     
                     
                     //--All Parameter Name Should Be Unique. Check For Them--//
-                    int a = outPutDt.Rows.Count;
                     // Counts distinct names only, so any repeated argument is rejected even with
                     // equal values. Four rows with three distinct names fail here.
-                    if (a != outPutDt.DefaultView.ToTable(true, new string[] { "arg" }).Rows.Count)
+                    if (outPutDt.Rows.Count != outPutDt.DefaultView.ToTable(true, new string[] { "arg" }).Rows.Count)
                     {
                         MessageBoxPL.Show("Duplicate Sp-Parameter's Exist", "Alert", MessageBoxPL.PLMessageBoxButtons.OK,
                                                      MessageBoxPL.PLMessageBoxIcon.Error);

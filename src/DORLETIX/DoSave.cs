@@ -43,10 +43,7 @@ namespace DORLETIX
 
                     if (ctrl != null)
                     {
-                        string CtrlName = ctrl.GetType().FullName;
                         IPLComProp PLControl = (IPLComProp)ctrl;
-                        bool bSavingRequired = PLControl.SavingRequired;
-
                         bool bValid = PLControl.IsValidOutPut;
                         string Emessage = PLControl.ErrorMessage;
 

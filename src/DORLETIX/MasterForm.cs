@@ -319,7 +319,7 @@ namespace DORLETIX
         public bool DoSave(MasterForm FormObject)
         {
             bool IsSave = true;
-            MessageBoxPL.PLDialogResults _msg = MessageBoxPL.PLDialogResults.Yes;
+            MessageBoxPL.PLDialogResults answer = MessageBoxPL.PLDialogResults.Yes;
             // The flag is reset first so a veto left over from an earlier action does not block
             // this one. A SaveBeforeClick handler can set it to stop the save.
             FormObject.CancelProcess = false;
@@ -341,10 +341,10 @@ namespace DORLETIX
                 }
                 // These reads use this instance's message and flag. They are the same as
                 // FormObject's only when FormObject is this form. With no ConfirmationMessage
-                // there is no prompt, and _msg stays Yes.
+                // there is no prompt, and answer stays Yes.
                 if (_ConfirmationMessage.Trim() != string.Empty && !_cancelProcess)
-                    _msg = MessageBoxPL.Show(_ConfirmationMessage, "Save", MessageBoxPL.PLMessageBoxButtons.YesNoCancel, MessageBoxPL.PLMessageBoxIcon.Question);
-                if (_msg == MessageBoxPL.PLDialogResults.Yes && !_cancelProcess)
+                    answer = MessageBoxPL.Show(_ConfirmationMessage, "Save", MessageBoxPL.PLMessageBoxButtons.YesNoCancel, MessageBoxPL.PLMessageBoxIcon.Question);
+                if (answer == MessageBoxPL.PLDialogResults.Yes && !_cancelProcess)
                 {
                     if (IsSave && !FormObject.CancelProcess)
                     {
@@ -364,7 +364,7 @@ namespace DORLETIX
                     if (IsSave && _SucessMessage.Trim() != string.Empty && !_cancelProcess)
                         MessageBoxPL.Show(_SucessMessage, "Save", MessageBoxPL.PLMessageBoxButtons.OK, MessageBoxPL.PLMessageBoxIcon.Information);
                 }
-                else if (_msg == MessageBoxPL.PLDialogResults.No)
+                else if (answer == MessageBoxPL.PLDialogResults.No)
                 {
                     if (IsSave && !FormObject.CancelProcess)
                     {
@@ -403,10 +403,10 @@ namespace DORLETIX
                 // A blank FindID means no record has been found. Delete needs one.
                 if (FormObject.FindID != "")
                 {
-                    MessageBoxPL.PLDialogResults IsExit = MessageBoxPL.Show("Are You Sure Want To Delete This Record ?", "Alert", MessageBoxPL.PLMessageBoxButtons.YesNo, MessageBoxPL.PLMessageBoxIcon.Question);
-                    if (IsExit == MessageBoxPL.PLDialogResults.Yes)
+                    MessageBoxPL.PLDialogResults answer = MessageBoxPL.Show("Are You Sure Want To Delete This Record ?", "Alert", MessageBoxPL.PLMessageBoxButtons.YesNo, MessageBoxPL.PLMessageBoxIcon.Question);
+                    if (answer == MessageBoxPL.PLDialogResults.Yes)
                         IsSave = true;
-                    else if (IsExit == MessageBoxPL.PLDialogResults.No)
+                    else if (answer == MessageBoxPL.PLDialogResults.No)
                         IsSave = false;
                 }
                 else
@@ -443,8 +443,8 @@ namespace DORLETIX
                 if (FormObject.FindID != "")
                 {
                     // The prompt shows ConfirmationMessage even when it is empty.
-                    MessageBoxPL.PLDialogResults _msg = MessageBoxPL.Show(_ConfirmationMessage, "Cancel", MessageBoxPL.PLMessageBoxButtons.YesNo, MessageBoxPL.PLMessageBoxIcon.Question);
-                    if (_msg == MessageBoxPL.PLDialogResults.Yes)
+                    MessageBoxPL.PLDialogResults answer = MessageBoxPL.Show(_ConfirmationMessage, "Cancel", MessageBoxPL.PLMessageBoxButtons.YesNo, MessageBoxPL.PLMessageBoxIcon.Question);
+                    if (answer == MessageBoxPL.PLDialogResults.Yes)
                     {
                         FormObject.CancelProcess = false;
                         if (!DORLETIX.Utils.IsValid())
@@ -473,7 +473,7 @@ namespace DORLETIX
                         else
                             bCancel = false;
                     }
-                    else if (_msg == MessageBoxPL.PLDialogResults.No)
+                    else if (answer == MessageBoxPL.PLDialogResults.No)
                     {
                         bCancel = false;
                     }
@@ -533,16 +533,16 @@ namespace DORLETIX
             {              
                 if (FormObject.ValueChangedStatus)
                 {
-                    MessageBoxPL.PLDialogResults IsExit = MessageBoxPL.Show("Values Are Changed Do You Want To Save ?", "Alert", MessageBoxPL.PLMessageBoxButtons.YesNoCancel, MessageBoxPL.PLMessageBoxIcon.Question);
+                    MessageBoxPL.PLDialogResults answer = MessageBoxPL.Show("Values Are Changed Do You Want To Save ?", "Alert", MessageBoxPL.PLMessageBoxButtons.YesNoCancel, MessageBoxPL.PLMessageBoxIcon.Question);
                     // DoSave raises ClearAfterClick itself when it clears.
-                    if (IsExit == MessageBoxPL.PLDialogResults.Yes)
+                    if (answer == MessageBoxPL.PLDialogResults.Yes)
                         return FormObject.DoSave(FormObject);
-                    else if (IsExit == MessageBoxPL.PLDialogResults.No)
+                    else if (answer == MessageBoxPL.PLDialogResults.No)
                     {
                         DoClear clearDataObj = new DoClear();
                         IsSave = clearDataObj.Clear(FormObject);
                     }
-                    else if (IsExit == MessageBoxPL.PLDialogResults.Cancel)
+                    else if (answer == MessageBoxPL.PLDialogResults.Cancel)
                         IsSave = false;
                 }
                 else
@@ -573,17 +573,17 @@ namespace DORLETIX
             {
                 if (FormObject.ValueChangedStatus)
                 {
-                    MessageBoxPL.PLDialogResults IsExit = MessageBoxPL.Show("Values Are Changed Do You Want To Save ?", "Alert", MessageBoxPL.PLMessageBoxButtons.YesNoCancel, MessageBoxPL.PLMessageBoxIcon.Question);
-                    if (IsExit == MessageBoxPL.PLDialogResults.Yes)
+                    MessageBoxPL.PLDialogResults answer = MessageBoxPL.Show("Values Are Changed Do You Want To Save ?", "Alert", MessageBoxPL.PLMessageBoxButtons.YesNoCancel, MessageBoxPL.PLMessageBoxIcon.Question);
+                    if (answer == MessageBoxPL.PLDialogResults.Yes)
                     {
                         // On this path the form closes only if DoSave returns true.
                         IsSave = FormObject.DoSave(FormObject);
                     }
-                    else if (IsExit == MessageBoxPL.PLDialogResults.No)
+                    else if (answer == MessageBoxPL.PLDialogResults.No)
                     {
                         FormObject.Close();
                     }
-                    else if (IsExit == MessageBoxPL.PLDialogResults.Cancel)
+                    else if (answer == MessageBoxPL.PLDialogResults.Cancel)
                         IsSave = false;
                 }
                 else

@@ -103,17 +103,17 @@ namespace DORLETIX
             ButtonPL btnOK = new ButtonPL();
             ButtonPL btnNo = new ButtonPL();
             ButtonPL btnCancel = new ButtonPL();
-            PictureBox Icon = new PictureBox();
+            PictureBox picIcon = new PictureBox();
 
             MasterForm frmMsgBox = new MasterForm();
             frmMsgBox.ShowInTaskbar = false;
 
             CyteZo.GroupBoxPL grpMessageBox = new CyteZo.GroupBoxPL();
             // A Panel with a custom Paint handler, not a Label. The text is drawn by
-            // lbl_message_Paint rather than through a Text property.
-            Panel lbl_message = new Panel();
-            lbl_message.BorderStyle = BorderStyle.None;
-            lbl_message.Paint += new PaintEventHandler(lbl_message_Paint);
+            // pnlMessage_Paint rather than through a Text property.
+            Panel pnlMessage = new Panel();
+            pnlMessage.BorderStyle = BorderStyle.None;
+            pnlMessage.Paint += new PaintEventHandler(pnlMessage_Paint);
 
             btnOK.ButtonType = ButtonTypes.Normal;
             btnNo.ButtonType = ButtonTypes.Normal;
@@ -253,39 +253,39 @@ namespace DORLETIX
             switch (MsgBoxIcon)
             {
                 case PLMessageBoxIcon.Asterisk :
-                    Icon.Image = (Image)PLRes.Error;
+                    picIcon.Image = PLRes.Error;
                     break;
 
                 case PLMessageBoxIcon.Error :
-                    Icon.Image = (Image)PLRes.Error;
+                    picIcon.Image = PLRes.Error;
                     break;
 
                 case PLMessageBoxIcon.Exclamation :
-                    Icon.Image = (Image)PLRes.Warning;
+                    picIcon.Image = PLRes.Warning;
                     break;
 
                 case PLMessageBoxIcon.Hand :
-                    Icon.Image = (Image)PLRes.Error;
+                    picIcon.Image = PLRes.Error;
                     break;
 
                 case PLMessageBoxIcon.Information :
-                    Icon.Image = (Image)PLRes.Question;
+                    picIcon.Image = PLRes.Question;
                     break;
 
                 case PLMessageBoxIcon.None :
-                    Icon.Visible = false;
+                    picIcon.Visible = false;
                     break;
 
                 case PLMessageBoxIcon.Question :
-                    Icon.Image = (Image)PLRes.Question;
+                    picIcon.Image = PLRes.Question;
                     break;
 
                 case PLMessageBoxIcon.Stop :
-                    Icon.Image = (Image)PLRes.Error;
+                    picIcon.Image = PLRes.Error;
                     break;
 
                 case PLMessageBoxIcon.Warning :
-                    Icon.Image = (Image)PLRes.Warning;
+                    picIcon.Image = PLRes.Warning;
                     break;
             }
 
@@ -306,14 +306,14 @@ namespace DORLETIX
             grpMessageBox.Size = new Size(430, 168);
             grpMessageBox.CornersRadius = 5;
 
-            lbl_message.BackColor = Color.Transparent;
-            Icon.Size = new Size(65, 65);
-            Icon.Location = new Point(6, 40);
-            Icon.SizeMode = PictureBoxSizeMode.CenterImage;
-            lbl_message.Font = Utils.MessageBoxFont;
-            lbl_message.ForeColor = Utils.MessageBoxForeColor;
-            lbl_message.Location = new Point(75, 13);
-            lbl_message.Size = new Size(350, 115);
+            pnlMessage.BackColor = Color.Transparent;
+            picIcon.Size = new Size(65, 65);
+            picIcon.Location = new Point(6, 40);
+            picIcon.SizeMode = PictureBoxSizeMode.CenterImage;
+            pnlMessage.Font = Utils.MessageBoxFont;
+            pnlMessage.ForeColor = Utils.MessageBoxForeColor;
+            pnlMessage.Location = new Point(75, 13);
+            pnlMessage.Size = new Size(350, 115);
 
             // Must be stored before ShowDialog, because the panel first paints only when the form
             // is shown.
@@ -328,8 +328,8 @@ namespace DORLETIX
             btnNo.Size = new Size(75, 23);
             btnCancel.Size = new Size(75, 23);
 
-            grpMessageBox.Controls.Add(Icon);
-            grpMessageBox.Controls.Add(lbl_message);
+            grpMessageBox.Controls.Add(picIcon);
+            grpMessageBox.Controls.Add(pnlMessage);
             // Buttons are right-aligned, each 77 px after the one before it (75 px width plus a 2
             // px gap). The last button is always at x = 339, so its right edge is at 414, inside
             // the 430-wide group box. Fewer buttons start further right: 185 for three, 262 for
@@ -397,9 +397,9 @@ namespace DORLETIX
 
         #region " Events "
 
-        private static void lbl_message_Paint(object sender, PaintEventArgs e)
+        private static void pnlMessage_Paint(object sender, PaintEventArgs e)
         {
-            // The size matches lbl_message (350 x 115), so text wraps at the panel width and is
+            // The size matches pnlMessage (350 x 115), so text wraps at the panel width and is
             // centred vertically inside it. If the panel is resized, this rectangle has to change
             // with it.
             Rectangle rect = new Rectangle(new Point(0, 0), new Size(350, 115));
