@@ -28,7 +28,7 @@ namespace CyteZo
 		private bool _useGlobalFont = true;
 		private bool _useGlobalForeColor = true;
 		private bool _useGlobalSettings = true;
-		private string _style = "Default";
+		private string _themes = "Default";
 		private string _helpUrl = "";
 		private string _tooltip = "";
 
@@ -204,11 +204,11 @@ namespace CyteZo
 		{
 			set
 			{
-				_style = value;
+				_themes = value;
 			}
 			get
 			{
-				return _style;
+				return _themes;
 			}
 		}
 

@@ -66,11 +66,11 @@ namespace CyteZo
     {
       get 
       {
-        return _style; 
+        return _themes; 
       }
       set
       {
-        _style = value;
+        _themes = value;
       }
     }
 
@@ -171,7 +171,7 @@ namespace CyteZo
     private bool                _useGlobalForeColor = true;
     private bool                _useGlobalSettings  = true;
 
-    private String              _style              = "Default";
+    private String              _themes             = "Default";
     private String              _helpUrl            = "";
     private String              _tooltip            = "";
 
@@ -202,7 +202,7 @@ namespace CyteZo
         Rectangle r = new Rectangle(0, 0, Width, Height);
         // The 90-degree angle runs the gradient top to bottom, from BackColor at the top edge to
         // GradientColor at the bottom.
-        Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(r, base.BackColor, _GradientColor, (float)90);
+        Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(r, base.BackColor, _GradientColor, 90);
 
         g.FillRectangle(b, r); 
         b.Dispose();

@@ -13,21 +13,21 @@ namespace CyteZo
         [DefaultValue(typeof(Color), "156, 200, 255")]
         public virtual System.Drawing.Color GradientColor
         {
-            get { return _R_Color; }
+            get { return _gradientColor; }
             set
             {
-                _R_Color = value;
+                _gradientColor = value;
                 // Repaint so the new colour takes effect.
                 this.Invalidate();
             }
         }
 
         private System.ComponentModel.IContainer components = null;
-        private System.Drawing.Color _R_Color = System.Drawing.Color.FromArgb(156, 200, 255);
+        private System.Drawing.Color _gradientColor = System.Drawing.Color.FromArgb(156, 200, 255);
         /// <summary>
         /// Hidden pages keyed by name, kept here until shown again.
         /// </summary>
-        private System.Collections.Hashtable _TPCol = new System.Collections.Hashtable();
+        private System.Collections.Hashtable _hiddenPages = new System.Collections.Hashtable();
 
         public TabControlPL() : base()
         {
@@ -46,12 +46,12 @@ namespace CyteZo
         /// <param name="Visible">trueなら表示falseなら非表示</param>
         public void VisibleTabPage(string Name, bool Visible)
         {
-            if (_TPCol.Contains(Name) & Visible == true)
+            if (_hiddenPages.Contains(Name) & Visible == true)
             {
                 // A re-shown page is appended after the current pages, so it does not return to
                 // its earlier position.
-                this.TabPages.Add((TabPage)_TPCol[Name]);
-                _TPCol.Remove(Name);
+                this.TabPages.Add((TabPage)_hiddenPages[Name]);
+                _hiddenPages.Remove(Name);
             }
             else if (!Visible)
             {
@@ -62,7 +62,7 @@ namespace CyteZo
                 {
                     // Hashtable.Add throws on a duplicate name, and it runs before the removal, so
                     // the page then stays visible.
-                    this._TPCol.Add(Name, TP);
+                    this._hiddenPages.Add(Name, TP);
                     int Index = this.TabPages.IndexOf(TP);
                     this.TabPages.RemoveAt(Index);
                 }
@@ -75,7 +75,7 @@ namespace CyteZo
             {
                 components.Dispose();
                 // Hidden pages are not children any more, so the base does not dispose them.
-                foreach (TabPage page in _TPCol.Values)
+                foreach (TabPage page in _hiddenPages.Values)
                     page.Dispose();
             }
             base.Dispose(disposing);

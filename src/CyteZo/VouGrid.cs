@@ -108,22 +108,21 @@ namespace CyteZo
         }
 
         /// <summary>
-        /// Columns 2 and 3 are debit and credit, following the AddRange order. An empty cell is
-        /// prefilled from the balance label when editing starts. Those labels carry N2 formatting,
-        /// so the commas are stripped.
+        /// In Journal and Contra, an empty debit or credit cell is prefilled from the balance label
+        /// when editing starts. Those labels carry N2 formatting, so the commas are stripped.
         /// </summary>
         void _ObjGrdVou_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             string strTemp = DORLETIX.Utils.CnvToStr(_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
 
-            if((e.ColumnIndex == 2 && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty)||
-                (e.ColumnIndex == 2 && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
+            if((e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty)||
+                (e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
             {
                 if (lbl_balDr.Text!=string.Empty)
                     _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balDr.Text.Replace(",", "");
             }
-            else if ((e.ColumnIndex == 3 && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty) ||
-                (e.ColumnIndex == 3 && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
+            else if ((e.ColumnIndex == txt_credit.Index && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty) ||
+                (e.ColumnIndex == txt_credit.Index && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
             {
                 if (lbl_balCr.Text!=string.Empty)
                     _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balCr.Text.Replace(",", "");
@@ -141,9 +140,9 @@ namespace CyteZo
 
         void _ObjGrdVou_CellLeave(object sender, DataGridViewCellEventArgs e)
         { 
-            // Column 0 is the ledger combo. The edit is committed first so that Value holds the
-            // newly chosen ledger ID before it is looked up.
-            if (e.ColumnIndex ==0)
+            // On the ledger combo, the edit is committed first so that Value holds the newly
+            // chosen ledger ID before it is looked up.
+            if (e.ColumnIndex == cmb_Ledger.Index)
             {
                 if (_ObjGrdVou.IsCurrentCellInEditMode) _ObjGrdVou.EndEdit();
                 string LedgerID = DORLETIX.Utils.CnvToStr(_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
@@ -169,8 +168,8 @@ namespace CyteZo
           string strTemp = DORLETIX.Utils.CnvToStr(_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
           // In Journal and Contra, leaving a filled debit cell sends an extra TAB so focus passes
           // over the credit cell.
-          if ((e.ColumnIndex == 2 && _voucherTypes == ACVoucherTypes.Journal && strTemp != string.Empty) ||
-               (e.ColumnIndex == 2 && _voucherTypes == ACVoucherTypes.Contra && strTemp != string.Empty))                
+          if ((e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Journal && strTemp != string.Empty) ||
+               (e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Contra && strTemp != string.Empty))                
           {
               System.Windows.Forms.SendKeys.Send("{TAB}");
           }
@@ -225,11 +224,9 @@ namespace CyteZo
         {
             if (_ObjGrdVou.DataSource != null)
                 ClearGrid();
-            DataGridViewComboBoxColumn objDgv = (DataGridViewComboBoxColumn)_ObjGrdVou.Columns[0];
-
-            objDgv.DisplayMember = DisplayMember;
-            objDgv.ValueMember = ValueMember;
-            objDgv.DataSource = CmbDataSource;
+            cmb_Ledger.DisplayMember = DisplayMember;
+            cmb_Ledger.ValueMember = ValueMember;
+            cmb_Ledger.DataSource = CmbDataSource;
             AddDataSource();
         }
 
@@ -237,10 +234,10 @@ namespace CyteZo
         {
             // The closing tags are made by turning each "<" into "</" in these opening tags, so
             // each constant must contain exactly one "<".
-            string xmlStr = "<root>";
-            string xRowCommitmentStr = "<vou>";
-            string xCommitmentStr = "<row>"; ;
-            string xCommitmentStrTotal = string.Empty;
+            string rootTag = "<root>";
+            string voucherTag = "<vou>";
+            string rowTag = "<row>";
+            string xml = string.Empty;
 
 
             if (isValidData())
@@ -250,22 +247,20 @@ namespace CyteZo
                 int voucherRow = 1;
                 // The grid's table is copied so that the Slno and opphead columns and the mirror
                 // rows never reach the bound DataTable.
-                DataTable tempDt = ((DataTable)_ObjGrdVou.DataSource).Copy();
-                    tempDt.Columns.Add("Slno", typeof(int));
+                DataTable entries = ((DataTable)_ObjGrdVou.DataSource).Copy();
+                    entries.Columns.Add("Slno", typeof(int));
 
 
                     // Rows are split into vouchers by running totals: each time credit and debit
                     // totals meet, the next row starts a new Slno. Example: Dr 100, Cr 60, Cr 40
                     // all get Slno 1, and the following row gets Slno 2. A row with both amounts
                     // zero meets at 0 and 0, so it forms a group of its own.
-                    for (int i = 0; i < tempDt.Rows.Count; i++)
+                    for (int i = 0; i < entries.Rows.Count; i++)
                     {
-                        double credit = DORLETIX.Utils.CnvToDouble(tempDt.Rows[i][_creditColName]);
-                        double debit = DORLETIX.Utils.CnvToDouble(tempDt.Rows[i][_debitColName]);
-                        string ledid = DORLETIX.Utils.CnvToStr(tempDt.Rows[i][_ledgerIDColName]);
-                        string naration = DORLETIX.Utils.CnvToStr(tempDt.Rows[i][_particularsColName]);
+                        double credit = DORLETIX.Utils.CnvToDouble(entries.Rows[i][_creditColName]);
+                        double debit = DORLETIX.Utils.CnvToDouble(entries.Rows[i][_debitColName]);
 
-                        tempDt.Rows[i]["Slno"] = voucherRow;
+                        entries.Rows[i]["Slno"] = voucherRow;
                     // A nonzero credit takes precedence, and the row's debit is then not counted.
                     if (credit != 0)
                         {
@@ -283,16 +278,16 @@ namespace CyteZo
                         }
                     }
 
-                    xCommitmentStrTotal = xmlStr;
+                    xml = rootTag;
 
-                    DataTable dtTemp;
+                    DataTable groups;
                     
-                    dtTemp = tempDt.DefaultView.ToTable(true, new string[] { "Slno" });
+                    groups = entries.DefaultView.ToTable(true, new string[] { "Slno" });
                     // Each Slno group becomes one vou element. The group's largest amount names
                     // the opposite ledger, whose own row is dropped and replaced by one mirror row
                     // per remaining entry. Example: Cr B 60, Cr C 40, Dr A 100 gives B cr 60 and C
                     // cr 40 with oppled A, plus A dr 60 with oppled B and A dr 40 with oppled C.
-                    for (int j = 0; j < dtTemp.Rows.Count; j++)
+                    for (int j = 0; j < groups.Rows.Count; j++)
                     {
                         double maxAmt = 0.0;
                         string opID = "";
@@ -301,21 +296,21 @@ namespace CyteZo
                         
                         int crT = 0;
                         int drT = 0;
-                        // The filter reuses tempDt's shared DefaultView and is overwritten on each
-                        // pass.
-                        tempDt.DefaultView.RowFilter = "slno = " + dtTemp.Rows[j]["slno"].ToString();
-                        DataTable tempDt2 = tempDt.DefaultView.ToTable();
-                        tempDt2.Columns.Add("opphead");
+                        // The filter reuses the shared DefaultView of entries and is overwritten
+                        // on each pass.
+                        entries.DefaultView.RowFilter = "slno = " + groups.Rows[j]["slno"].ToString();
+                        DataTable group = entries.DefaultView.ToTable();
+                        group.Columns.Add("opphead");
 
-                        for (int i = 0; i < tempDt2.Rows.Count; i++)
+                        for (int i = 0; i < group.Rows.Count; i++)
                         {
-                            double credit2 = DORLETIX.Utils.CnvToDouble(tempDt2.Rows[i][_creditColName]);
-                            double debit2 = DORLETIX.Utils.CnvToDouble(tempDt2.Rows[i][_debitColName]);
+                            double credit2 = DORLETIX.Utils.CnvToDouble(group.Rows[i][_creditColName]);
+                            double debit2 = DORLETIX.Utils.CnvToDouble(group.Rows[i][_debitColName]);
                             if (credit2!=0)
                             {
                                 if (credit2>maxAmt)
                                 {
-                                    opID = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i][_ledgerIDColName]);
+                                    opID = DORLETIX.Utils.CnvToStr(group.Rows[i][_ledgerIDColName]);
                                     ++crT;
                                     maxAmt=credit2;
                                 }
@@ -324,7 +319,7 @@ namespace CyteZo
                             {
                                 if (debit2 > maxAmt)
                                 {
-                                    opID = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i][_ledgerIDColName]);
+                                    opID = DORLETIX.Utils.CnvToStr(group.Rows[i][_ledgerIDColName]);
                                     ++drT;
                                     maxAmt = debit2;
                                 }
@@ -339,27 +334,27 @@ namespace CyteZo
                             opID = "";
                         else
                         {
-                          DataRow[] drOpp= tempDt2.Select(_ledgerIDColName + " = '" + opID.Replace("'", "''") + "'");
+                          DataRow[] drOpp= group.Select(_ledgerIDColName + " = '" + opID.Replace("'", "''") + "'");
                           if (drOpp.Length != 0)
                            {
                              oppName = DORLETIX.Utils.CnvToStr(drOpp[0][_particularsColName]);
-                             tempDt2.Rows.Remove(drOpp[0]);
-                             tempDt2.AcceptChanges();
+                             group.Rows.Remove(drOpp[0]);
+                             group.AcceptChanges();
                            }
                         
                         }
 
-                        int rCount=tempDt2.Rows.Count;
+                        int rCount=group.Rows.Count;
                        
 
                         for (int i = 0; i < rCount; i++)
                         {
 
-                            double credit2 = DORLETIX.Utils.CnvToDouble(tempDt2.Rows[i][_creditColName]);
-                            double debit2 = DORLETIX.Utils.CnvToDouble(tempDt2.Rows[i][_debitColName]);
-                            string ledid2 = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i][_ledgerIDColName]);
-                            string srno = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i]["Slno"]);
-                            tempDt2.Rows[i]["opphead"] = opID;
+                            double credit2 = DORLETIX.Utils.CnvToDouble(group.Rows[i][_creditColName]);
+                            double debit2 = DORLETIX.Utils.CnvToDouble(group.Rows[i][_debitColName]);
+                            string ledid2 = DORLETIX.Utils.CnvToStr(group.Rows[i][_ledgerIDColName]);
+                            string srno = DORLETIX.Utils.CnvToStr(group.Rows[i]["Slno"]);
+                            group.Rows[i]["opphead"] = opID;
                             if (opID!=string.Empty)
                             {
                                 // Rows.Add fills columns by position: ledger, particulars, debit,
@@ -368,44 +363,44 @@ namespace CyteZo
                                 // opphead is the original ledger. Example: Cr B 60 with opposite A
                                 // adds A, debit 60, opphead B.
                                 if (credit2 != 0)
-                                    tempDt2.Rows.Add(opID, oppName, credit2, string.Empty, srno, ledid2);
+                                    group.Rows.Add(opID, oppName, credit2, string.Empty, srno, ledid2);
                                 else
-                                    tempDt2.Rows.Add(opID, oppName, string.Empty, debit2, srno, ledid2);
+                                    group.Rows.Add(opID, oppName, string.Empty, debit2, srno, ledid2);
                             }
                         }
-                        xCommitmentStrTotal += xRowCommitmentStr;
+                        xml += voucherTag;
                         
-                        for (int i = 0; i < tempDt2.Rows.Count; i++)
+                        for (int i = 0; i < group.Rows.Count; i++)
                         {                            
 
-                                string ledid = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i][_ledgerIDColName]);
-                                string naration = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i][_particularsColName]);
-                                string credit = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i][_creditColName]);
-                                string debit = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i][_debitColName]);
+                                string ledid = DORLETIX.Utils.CnvToStr(group.Rows[i][_ledgerIDColName]);
+                                string naration = DORLETIX.Utils.CnvToStr(group.Rows[i][_particularsColName]);
+                                string credit = DORLETIX.Utils.CnvToStr(group.Rows[i][_creditColName]);
+                                string debit = DORLETIX.Utils.CnvToStr(group.Rows[i][_debitColName]);
                                 // Every row carries the voucher type as its enum number, e.g. 0
                                 // for Payment and 3 for Journal.
                                 string vType = DORLETIX.Utils.CnvToStr((int)VoucherTypes);
-                                string opphead = DORLETIX.Utils.CnvToStr(tempDt2.Rows[i]["opphead"]);
+                                string opphead = DORLETIX.Utils.CnvToStr(group.Rows[i]["opphead"]);
 
-                                xCommitmentStrTotal += xCommitmentStr;
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<led>" + System.Security.SecurityElement.Escape(ledid) + "</led>";
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<nar>" + System.Security.SecurityElement.Escape(naration) + "</nar>";
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<cr>" + credit + "</cr>";
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<dr>" + debit + "</dr>";
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<vtype>" + vType + "</vtype>";
-                                xCommitmentStrTotal = xCommitmentStrTotal + "<oppled>" + System.Security.SecurityElement.Escape(opphead) + "</oppled>";
+                                xml += rowTag;
+                                xml = xml + "<led>" + System.Security.SecurityElement.Escape(ledid) + "</led>";
+                                xml = xml + "<nar>" + System.Security.SecurityElement.Escape(naration) + "</nar>";
+                                xml = xml + "<cr>" + credit + "</cr>";
+                                xml = xml + "<dr>" + debit + "</dr>";
+                                xml = xml + "<vtype>" + vType + "</vtype>";
+                                xml = xml + "<oppled>" + System.Security.SecurityElement.Escape(opphead) + "</oppled>";
 
-                                xCommitmentStrTotal += xCommitmentStr.Replace("<", "</");                           
+                                xml += rowTag.Replace("<", "</");                           
                             
                         }
 
-                        xCommitmentStrTotal += xRowCommitmentStr.Replace("<", "</");
+                        xml += voucherTag.Replace("<", "</");
                     }
 
-                xCommitmentStrTotal += xmlStr.Replace("<", "</");
+                xml += rootTag.Replace("<", "</");
             }
 
-            return xCommitmentStrTotal;
+            return xml;
         }
 
         private void AddControls()
@@ -496,15 +491,15 @@ namespace CyteZo
 
              _ObjGrdVou.EnableHeadersVisualStyles = false;
              System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
-             dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(193)))), ((int)(((byte)(220)))), ((int)(((byte)(252)))));
+             dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(193, 220, 252);
              _ObjGrdVou.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
 
              System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
              dataGridViewCellStyle2.BackColor = System.Drawing.Color.WhiteSmoke;
              _ObjGrdVou.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle2;
 
-             _ObjGrdVou.Columns[2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-             _ObjGrdVou.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+             txt_debit.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+             txt_credit.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
         }
 
         private void AddDataSource()
@@ -678,7 +673,7 @@ namespace CyteZo
                     }
                     else
                     {
-                        if (!isValidDataEntery()) return false;
+                        if (!isValidDataEntry()) return false;
                     }
                 
 
@@ -694,7 +689,7 @@ namespace CyteZo
                     }
                     else
                     {
-                        if (!isValidDataEntery()) return false;
+                        if (!isValidDataEntry()) return false;
                     }
 
 
@@ -714,24 +709,22 @@ namespace CyteZo
             return true;
         }
 
-        private bool isValidDataEntery()
+        private bool isValidDataEntry()
         {
             double dblCRTotal = 0;
             double dblDRTotal = 0;
             int voucherRow = 1;
 
-            DataTable tempDt = ((DataTable)_ObjGrdVou.DataSource).Copy();
-            tempDt.Columns.Add("Slno", typeof(int));
+            DataTable entries = ((DataTable)_ObjGrdVou.DataSource).Copy();
+            entries.Columns.Add("Slno", typeof(int));
             // This grouping must stay identical to the one in GetData, because the export relies
             // on every group having passed isTally.
-            for (int i = 0; i < tempDt.Rows.Count; i++)
+            for (int i = 0; i < entries.Rows.Count; i++)
             {
-                double credit = DORLETIX.Utils.CnvToDouble(tempDt.Rows[i][_creditColName]);
-                double debit = DORLETIX.Utils.CnvToDouble(tempDt.Rows[i][_debitColName]);
-                string ledid = DORLETIX.Utils.CnvToStr(tempDt.Rows[i][_ledgerIDColName]);
-                string naration = DORLETIX.Utils.CnvToStr(tempDt.Rows[i][_particularsColName]);
+                double credit = DORLETIX.Utils.CnvToDouble(entries.Rows[i][_creditColName]);
+                double debit = DORLETIX.Utils.CnvToDouble(entries.Rows[i][_debitColName]);
 
-                tempDt.Rows[i]["Slno"] = voucherRow;
+                entries.Rows[i]["Slno"] = voucherRow;
                 if (credit != 0)
                     dblCRTotal += credit;
                 else if (debit != 0)
@@ -745,15 +738,15 @@ namespace CyteZo
                 }
             }
 
-            DataTable dtTemp;
-            dtTemp = tempDt.DefaultView.ToTable(true, new string[] { "Slno" });
-            for (int j = 0; j < dtTemp.Rows.Count; j++)
+            DataTable groups;
+            groups = entries.DefaultView.ToTable(true, new string[] { "Slno" });
+            for (int j = 0; j < groups.Rows.Count; j++)
             {
 
-                tempDt.DefaultView.RowFilter = "slno = " + dtTemp.Rows[j]["slno"].ToString();
+                entries.DefaultView.RowFilter = "slno = " + groups.Rows[j]["slno"].ToString();
 
-                DataTable tempDt2 = tempDt.DefaultView.ToTable();
-                if (!isTally(tempDt2))
+                DataTable group = entries.DefaultView.ToTable();
+                if (!isTally(group))
                 {
                     DORLETIX.MessageBoxPL.Show("Account Not Tally", "Alert", DORLETIX.MessageBoxPL.PLMessageBoxButtons.OK,
                                          DORLETIX.MessageBoxPL.PLMessageBoxIcon.Warning);
@@ -768,17 +761,17 @@ namespace CyteZo
         /// amounts are zero, or when its sides differ to the cent, one side empty included. Any
         /// row whose credit is zero counts as a debit row, even if its debit is also zero.
         /// </summary>
-        private bool isTally(DataTable temDt)
+        private bool isTally(DataTable group)
         {
            
              int crTimes =0;
              int drTimes =0;
              double db = 0.0;
              double cr = 0.0;
-            for (int i = 0; i < temDt.Rows.Count; i++)
+            for (int i = 0; i < group.Rows.Count; i++)
             {
-                double credit = DORLETIX.Utils.CnvToDouble(temDt.Rows[i][_creditColName]);
-                double debit = DORLETIX.Utils.CnvToDouble(temDt.Rows[i][_debitColName]);
+                double credit = DORLETIX.Utils.CnvToDouble(group.Rows[i][_creditColName]);
+                double debit = DORLETIX.Utils.CnvToDouble(group.Rows[i][_debitColName]);
                 db += debit;
                 cr +=credit;
                 if (credit != 0)

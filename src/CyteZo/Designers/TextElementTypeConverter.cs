@@ -25,7 +25,7 @@ namespace CyteZo.Designers
         {
             if (destinationType == typeof(InstanceDescriptor) && value is TextElement)
             {
-                TextElement gItem = value as TextElement;
+                TextElement element = value as TextElement;
                 // Needs a public TextElement(string, string, Image) constructor. The argument
                 // order below must match it.
                 ConstructorInfo ci = typeof(TextElement).GetConstructor(new Type[] { typeof(string), typeof(string), typeof(Image) });
@@ -33,7 +33,7 @@ namespace CyteZo.Designers
                 {
                     // The false flag tells the serializer that Prefix, Text and CustomImage are
                     // not the whole state, so other properties are still written.
-                    return new InstanceDescriptor(ci, new object[] { gItem.Prefix, gItem.Text, gItem.CustomImage }, false);
+                    return new InstanceDescriptor(ci, new object[] { element.Prefix, element.Text, element.CustomImage }, false);
                 }
             }
             return base.ConvertTo(context, culture, value, destinationType);
