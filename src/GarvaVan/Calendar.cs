@@ -23,7 +23,7 @@ namespace GarvaVan
 		private int _MonTitleHeight = 25;
 		private int _DayTitleHeight = 22;
 		private int _FooterHeight = 25;
-		private bool _flag = true;
+		private bool _firstPaint = true;
 		private string _formMode = "N";
 		private string calToolTip = "";
 		private ToolTip objToolTip = new ToolTip();
@@ -33,8 +33,8 @@ namespace GarvaVan
 		private Rectangle _yearNextImgRec = new Rectangle();
 		private Rectangle _TodayRec = new Rectangle();
 		private PLEnums.Days _weekEndDay = PLEnums.Days.Sunday;
-		private Hashtable _getDayColIndex = new Hashtable();
-		private Hashtable _getMonthHt = new Hashtable();
+		private Hashtable _dayColIndex = new Hashtable();
+		private Hashtable _months = new Hashtable();
 		private Hashtable _toolTipCol = new Hashtable();
 		private Hashtable _SelectedCellCol = new Hashtable();
 		private DateTime _minDate = new DateTime(1900, 1, 1);
@@ -125,13 +125,13 @@ namespace GarvaVan
 			if(_useGlobalSettings)	GlobalSettings();
 			// Keys are DayOfWeek names as DayOfWeek.ToString() returns them, which do not depend
 			// on the culture; the header letters below assume Sunday is column 0.
-			_getDayColIndex.Add("Sunday", 0);
-			_getDayColIndex.Add("Monday", 1);
-			_getDayColIndex.Add("Tuesday", 2);
-			_getDayColIndex.Add("Wednesday", 3);
-			_getDayColIndex.Add("Thursday", 4);
-			_getDayColIndex.Add("Friday", 5);
-			_getDayColIndex.Add("Saturday", 6);
+			_dayColIndex.Add("Sunday", 0);
+			_dayColIndex.Add("Monday", 1);
+			_dayColIndex.Add("Tuesday", 2);
+			_dayColIndex.Add("Wednesday", 3);
+			_dayColIndex.Add("Thursday", 4);
+			_dayColIndex.Add("Friday", 5);
+			_dayColIndex.Add("Saturday", 6);
 			this.Controls.Add(objTextBox);
 			// A zero-sized box stays on the control to receive keys; it is enlarged only while a
 			// month or year is typed.
@@ -151,18 +151,18 @@ namespace GarvaVan
 		{
 			pe.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 			pe.Graphics.FillRectangle(new SolidBrush(_calBackColor), 0, 0, this.Width, this.Height );
-			pe.Graphics.DrawRectangle(new Pen(_borderColor, (float)_BorderThick), 0, _BorderThick, this.Width - _BorderThick, this.Height - _BorderThick);
+			pe.Graphics.DrawRectangle(new Pen(_borderColor, _BorderThick), 0, _BorderThick, this.Width - _BorderThick, this.Height - _BorderThick);
 			// Keeps SetSelectedDate and the typed-text commit in CreateCalendar from running while
 			// drawing.
 			_isloading = true;
 			CreateMonthTitle(pe);
-			CteateDayTitle(pe);
+			CreateDayTitle(pe);
 			CreateCalendar(pe);
 			CreateFooter(pe);
 			_isloading = false;
-			if (_flag)
+			if (_firstPaint)
 			{
-				_flag = false;
+				_firstPaint = false;
 				objTextBox.Focus();
 			}
 			base.OnPaint(pe);
@@ -222,9 +222,9 @@ namespace GarvaVan
 				{
 					// Ceiling turns pixel offsets into the 1-based row and column that GetSelDate
 					// expects. Example with 25 px cells: X = 60 gives 2.4, so column 3.
-					double Dtemp = Math.Min(7, Math.Ceiling(CursorClientPoint.X / _calCellWidth));
-					double Dtemp1 = Math.Ceiling((CursorClientPoint.Y - Y) / _calCellHeight);
-					if (GetSelDate(Dtemp1, Dtemp, false))
+					double column = Math.Min(7, Math.Ceiling(CursorClientPoint.X / _calCellWidth));
+					double row = Math.Ceiling((CursorClientPoint.Y - Y) / _calCellHeight);
+					if (GetSelDate(row, column, false))
 					{
 						this.Cursor = Cursors.Hand;
 						_isValidCalCell = true;
@@ -389,7 +389,7 @@ namespace GarvaVan
 						string strText = objTextBox.Text.Trim().ToUpper();
 						if (strText != "")
 						{
-							object obj = _getMonthHt[strText];
+							object obj = _months[strText];
 							if (obj != null)
 							{
 								SetSelectedDate(_selectedDate.Year, Convert.ToInt32(obj), _selectedDate.Day);
@@ -437,9 +437,9 @@ namespace GarvaVan
 			Rectangle Container = new Rectangle(PreviousRec, new Size(this.Width, this.Height - Y  - _FooterHeight));
 			if(Container.Contains(CursorClientPoint))
 			{
-				double Dtemp = Math.Min(7, Math.Ceiling(CursorClientPoint.X / _calCellWidth));
-				double Dtemp1 = Math.Ceiling((CursorClientPoint.Y - Y) / _calCellHeight);
-				if(GetSelDate(Dtemp1, Dtemp, true))
+				double column = Math.Min(7, Math.Ceiling(CursorClientPoint.X / _calCellWidth));
+				double row = Math.Ceiling((CursorClientPoint.Y - Y) / _calCellHeight);
+				if(GetSelDate(row, column, true))
 					IsCaptured = true;
 			}
 			if(!IsCaptured)
@@ -454,7 +454,7 @@ namespace GarvaVan
 					objTextBox.Size = new Size(_monthTxtWidth, _MonTitleHeight);
 					objTextBox.Location = PreviousRec;
 					objTextBox.TextAlign = HorizontalAlignment.Center;
-					objTextBox.Text = _getMonthHt[_selectedDate.Month].ToString();
+					objTextBox.Text = _months[_selectedDate.Month].ToString();
 					objTextBox.SelectAll();
 					IsCaptured = true;
 				}
@@ -540,7 +540,7 @@ namespace GarvaVan
 			// 5th.
 			Temp -= (7 - columnNumber);
 			string sTemp = new DateTime(_selectedDate.Year, _selectedDate.Month, 1).DayOfWeek.ToString();
-			int iTemp = Convert.ToInt32(_getDayColIndex[sTemp]);
+			int iTemp = Convert.ToInt32(_dayColIndex[sTemp]);
 			Temp -= iTemp;
 			// Zero or less means a leading cell that belongs to the previous month. Days past the
 			// month's end get through here and are rejected by IsValidDate instead.
@@ -585,10 +585,10 @@ namespace GarvaVan
 			_monPreImgRec = new Rectangle(new Point(X, Y), new Size(_imageWidth, _imageHeight));
 			X += _imageWidth;
 
-			string strMonth = _getMonthHt[_selectedDate.Month].ToString();
+			string strMonth = _months[_selectedDate.Month].ToString();
 			float MonWidth = 70;
 			_monthTxtWidth = Convert.ToInt32(MonWidth);
-			RectangleF textRec = new RectangleF(X, 0, float.Parse(MonWidth.ToString()), float.Parse(_MonTitleHeight.ToString()));
+			RectangleF textRec = new RectangleF(X, 0, MonWidth, _MonTitleHeight);
 			StringFormat sTemp = new StringFormat();
 			sTemp.Alignment = StringAlignment.Center; sTemp.LineAlignment = StringAlignment.Center;
 
@@ -612,7 +612,7 @@ namespace GarvaVan
 			X -= Convert.ToInt32(tempWidth);
 			_yearTxtLeft = X;
 
-			textRec = new RectangleF(X, 0, float.Parse(tempWidth.ToString()), float.Parse(_MonTitleHeight.ToString()));
+			textRec = new RectangleF(X, 0, tempWidth, _MonTitleHeight);
 			sTemp = new StringFormat();
 			sTemp.Alignment = StringAlignment.Center; sTemp.LineAlignment = StringAlignment.Center;
 			pe.Graphics.DrawString(strYear, _MonTitleFont, new SolidBrush(_MonTitleForeColor), textRec, sTemp);
@@ -621,16 +621,16 @@ namespace GarvaVan
 			pe.Graphics.DrawImage(imgPrev, new Point(X, Y));
 			_yearPreImgRec = new Rectangle(new Point(X, Y), new Size(_imageWidth, _imageHeight));
 
-			pe.Graphics.DrawLine(new Pen(_borderColor, (float)_BorderThick), 0, 0, this.Width, 0);
-			pe.Graphics.DrawLine(new Pen(_borderColor, (float)_BorderThick), 0, 0, 0, _MonTitleHeight);
-			pe.Graphics.DrawLine(new Pen(_borderColor, (float)_BorderThick), this.Width - 1, 0, this.Width - 1, _MonTitleHeight);
+			pe.Graphics.DrawLine(new Pen(_borderColor, _BorderThick), 0, 0, this.Width, 0);
+			pe.Graphics.DrawLine(new Pen(_borderColor, _BorderThick), 0, 0, 0, _MonTitleHeight);
+			pe.Graphics.DrawLine(new Pen(_borderColor, _BorderThick), this.Width - 1, 0, this.Width - 1, _MonTitleHeight);
 
 			imgNext.Dispose();
 			imgPrev.Dispose();
 			sTemp.Dispose();
 			#endregion
 		}
-		private void CteateDayTitle(PaintEventArgs pe)
+		private void CreateDayTitle(PaintEventArgs pe)
 		{
 			/* = this function is to create day title
 				* Draws the day titles
@@ -641,7 +641,7 @@ namespace GarvaVan
 			float TempCellWidth = this.Width / 7;
 			for (int i = 0; i <= 6; i++)
 			{
-				RectangleF tempRec = new RectangleF(fWidth, _MonTitleHeight, TempCellWidth, float.Parse(_DayTitleHeight.ToString()));
+				RectangleF tempRec = new RectangleF(fWidth, _MonTitleHeight, TempCellWidth, _DayTitleHeight);
 				string strTemp = tempStr[i];
 				StringFormat sTemp = new StringFormat();
 				sTemp.Alignment = StringAlignment.Center; sTemp.LineAlignment = StringAlignment.Center;
@@ -669,7 +669,7 @@ namespace GarvaVan
 			string Temp = currDate.DayOfWeek.ToString();
 			// Moves the start back to the Sunday column, so the first cell shows trailing days of
 			// the previous month. Example: a 1st on Wednesday starts the grid 3 days earlier.
-			int HelpIndex = 0 - Utils.CnvToInt(_getDayColIndex[Temp]);
+			int HelpIndex = 0 - Utils.CnvToInt(_dayColIndex[Temp]);
 			// Stepping back from DateTime.MinValue would throw, so the offset is skipped there.
 			if (currDate != DateTime.MinValue)
 				currDate = currDate.AddDays( HelpIndex);
@@ -699,7 +699,7 @@ namespace GarvaVan
 					if(currDate > _maxDate || currDate < _minDate)
 						strFont = new Font(_DayTextFont.FontFamily, _DayTextFont.Size, FontStyle.Strikeout);
 					// The enum's numeric value is compared with the column index, so each value
-					// must equal the column it names, 0 being Sunday as in _getDayColIndex.
+					// must equal the column it names, 0 being Sunday as in _dayColIndex.
 					if (i == Convert.ToInt32(_weekEndDay))
 						pe.Graphics.FillRectangle(new SolidBrush(_WeekEndBackColor), tempRec);
 					// Equality includes the time of day, so only a date with no time part, as
@@ -761,9 +761,9 @@ namespace GarvaVan
 			LinearGradientBrush tempBrush = new LinearGradientBrush(recTemp, _MonTitleBackColor, _MonGradientColor, 90);
 			pe.Graphics.FillRectangle(tempBrush, recTemp);
 
-			pe.Graphics.DrawLine(new Pen(_borderColor, (float)_BorderThick), 0, this.Height - _FooterHeight, 0, this.Height);
-			pe.Graphics.DrawLine(new Pen(_borderColor, (float)_BorderThick), 0, this.Height - 1, this.Width, this.Height - 1);
-			pe.Graphics.DrawLine(new Pen(_borderColor, (float)_BorderThick), this.Width - 1, this.Height - _FooterHeight, this.Width - 1, this.Height);
+			pe.Graphics.DrawLine(new Pen(_borderColor, _BorderThick), 0, this.Height - _FooterHeight, 0, this.Height);
+			pe.Graphics.DrawLine(new Pen(_borderColor, _BorderThick), 0, this.Height - 1, this.Width, this.Height - 1);
+			pe.Graphics.DrawLine(new Pen(_borderColor, _BorderThick), this.Width - 1, this.Height - _FooterHeight, this.Width - 1, this.Height);
 
 			string strCurrDate = "Current Date : " + DateTime.Now.ToString("dd-MMM-yyyy");
 			float CurrDateWidth = pe.Graphics.MeasureString(strCurrDate, _FooterFont).Width;
@@ -874,42 +874,42 @@ namespace GarvaVan
 		{
 			// Number-to-name keys feed the title; name-to-number keys feed typed input. Integer
 			// and string keys never clash in a Hashtable.
-			_getMonthHt.Add(1, "January");
-			_getMonthHt.Add(2, "February");
-			_getMonthHt.Add(3, "March");
-			_getMonthHt.Add(4, "April");
-			_getMonthHt.Add(5, "May");
-			_getMonthHt.Add(6, "June");
-			_getMonthHt.Add(7, "July");
-			_getMonthHt.Add(8, "August");
-			_getMonthHt.Add(9, "September");
-			_getMonthHt.Add(10, "October");
-			_getMonthHt.Add(11, "November");
-			_getMonthHt.Add(12, "December");
-			_getMonthHt.Add("January", 1);
-			_getMonthHt.Add("February", 2);
-			_getMonthHt.Add("March", 3);
-			_getMonthHt.Add("April", 4);
-			_getMonthHt.Add("May", 5);
-			_getMonthHt.Add("June", 6);
-			_getMonthHt.Add("July", 7);
-			_getMonthHt.Add("August", 8);
-			_getMonthHt.Add("September", 9);
-			_getMonthHt.Add("October", 10);
-			_getMonthHt.Add("November", 11);
-			_getMonthHt.Add("December", 12);
-			_getMonthHt.Add("JANUARY",1);
-			_getMonthHt.Add("FEBRUARY",2);
-			_getMonthHt.Add("MARCH",3);
-			_getMonthHt.Add("APRIL",4);
-			_getMonthHt.Add("MAY",5);
-			_getMonthHt.Add("JUNE",6);
-			_getMonthHt.Add("JULY",7);
-			_getMonthHt.Add("AUGUST",8);
-			_getMonthHt.Add("SEPTEMBER",9);
-			_getMonthHt.Add("OCTOBER",10);
-			_getMonthHt.Add("NOVEMBER",11);
-			_getMonthHt.Add("DECEMBER",12);
+			_months.Add(1, "January");
+			_months.Add(2, "February");
+			_months.Add(3, "March");
+			_months.Add(4, "April");
+			_months.Add(5, "May");
+			_months.Add(6, "June");
+			_months.Add(7, "July");
+			_months.Add(8, "August");
+			_months.Add(9, "September");
+			_months.Add(10, "October");
+			_months.Add(11, "November");
+			_months.Add(12, "December");
+			_months.Add("January", 1);
+			_months.Add("February", 2);
+			_months.Add("March", 3);
+			_months.Add("April", 4);
+			_months.Add("May", 5);
+			_months.Add("June", 6);
+			_months.Add("July", 7);
+			_months.Add("August", 8);
+			_months.Add("September", 9);
+			_months.Add("October", 10);
+			_months.Add("November", 11);
+			_months.Add("December", 12);
+			_months.Add("JANUARY",1);
+			_months.Add("FEBRUARY",2);
+			_months.Add("MARCH",3);
+			_months.Add("APRIL",4);
+			_months.Add("MAY",5);
+			_months.Add("JUNE",6);
+			_months.Add("JULY",7);
+			_months.Add("AUGUST",8);
+			_months.Add("SEPTEMBER",9);
+			_months.Add("OCTOBER",10);
+			_months.Add("NOVEMBER",11);
+			_months.Add("DECEMBER",12);
 		}
 		public void AddToolTip(DateTime date, string CalToolTip)
 		{

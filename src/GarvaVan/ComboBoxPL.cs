@@ -189,9 +189,7 @@ namespace GarvaVan
 			{
 				if (_baseDt.Rows.Count >0 && this.SelectedIndex >= 0)
 				{
-					int index = 0;
-					index = this.SelectedIndex ;
-					return _baseDt.Rows[index] ;
+					return _baseDt.Rows[this.SelectedIndex] ;
 				}
 				else return _baseDt.NewRow();
 			}
@@ -313,7 +311,7 @@ namespace GarvaVan
 		/// </summary>
 		public void AddRow(String DisplayMember , object ValueMember) 
 		{
-			string _ValueMember = ValueMember.ToString();
+			string valueText = ValueMember.ToString();
 
 			if (this.DataSource != null) _baseDt =(DataTable) this.DataSource;
 			if (_baseDt.Columns.Count < 2)
@@ -329,7 +327,7 @@ namespace GarvaVan
 			DataRow dr;
 			dr = _baseDt.NewRow();
 			if(!string.IsNullOrEmpty(this.DisplayMember)) dr[this.DisplayMember] = DisplayMember; 
-			if(!string.IsNullOrEmpty(this.ValueMember)) dr[this.ValueMember ] = _ValueMember;
+			if(!string.IsNullOrEmpty(this.ValueMember)) dr[this.ValueMember ] = valueText;
 			_baseDt.Rows.Add(dr);
 			this.DataSource = _baseDt;
 		}

@@ -53,7 +53,7 @@ namespace GarvaVan
         
         private void editCntrl_Leave(object sender, EventArgs e)
         {         
-            PLTextBoxColumn col = new PLTextBoxColumn();
+            PLTextBoxColumn col;
             try
             {
                 // If the current column is not a PLTextBoxColumn, a default one is used: General
@@ -107,8 +107,6 @@ namespace GarvaVan
                     // Valid input is formatted to AfterDecimal places: "3.1" with AfterDecimal 2
                     // becomes "3.10". A value that converts to 0 is stored as an empty string.
                     double val = Utils.CnvToDouble(str);
-                    int r = DataGridView.CurrentCell.RowIndex;
-                    int c = DataGridView.CurrentCell.ColumnIndex;
                     string dec = "F" + Utils.CnvToStr(this._afterDecimal);
                     if (val == 0)
                         cell.Value = "";
@@ -162,18 +160,18 @@ namespace GarvaVan
             {
                 if (_afterDecimal == 0)
                 {
-                    // (char)08 is Backspace and always passes so digits can be deleted. Handled =
-                    // true swallows the key.
-                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || (e.KeyChar == (char)08))
+                    // Backspace always passes so digits can be deleted. Handled = true swallows the
+                    // key.
+                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || (e.KeyChar == (char)Keys.Back))
                         e.Handled = false;
                     else
                         e.Handled = true;
                 }
                 else
                 {
-                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || (e.KeyChar == '.') || (e.KeyChar == (char)08))
+                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || (e.KeyChar == '.') || (e.KeyChar == (char)Keys.Back))
                     {
-                        if (e.KeyChar == (char)08)
+                        if (e.KeyChar == (char)Keys.Back)
                             return;
 
                         // Only one '.' is allowed; a second one is swallowed. Digits pass without
@@ -203,16 +201,16 @@ namespace GarvaVan
                 // only to Double.
                 if (_afterDecimal == 0)
                 {
-                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == '-' || e.KeyChar == (char)08)
+                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == '-' || e.KeyChar == (char)Keys.Back)
                         e.Handled = false;
                     else
                         e.Handled = true;
                 }
                 else
                 {
-                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || (e.KeyChar == '-') || (e.KeyChar == '.') || (e.KeyChar == (char)08))
+                    if ((e.KeyChar >= '0' && e.KeyChar <= '9') || (e.KeyChar == '-') || (e.KeyChar == '.') || (e.KeyChar == (char)Keys.Back))
                     {
-                        if (e.KeyChar == (char)08)
+                        if (e.KeyChar == (char)Keys.Back)
                             return;
                         string str = Utils.CnvToStr(EditedFormattedValue);
                         if (str.Contains("."))
@@ -237,7 +235,7 @@ namespace GarvaVan
             else if (_dataType == PLEnums.TextDataType.Integer)
             {
                 // Integer accepts only digits and Backspace.
-                if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == (char)08)
+                if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == (char)Keys.Back)
                     e.Handled = false;
                 else
                     e.Handled = true;

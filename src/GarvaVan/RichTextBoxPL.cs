@@ -238,8 +238,8 @@ namespace GarvaVan
             {
                 // The "as" cast yields null on forms that are not a MasterForm, and those forms
                 // are skipped.
-                MasterForm _mf = this.FindForm() as DORLETIX.MasterForm;
-                if (_mf != null && _mf.ValueChangedStatus)
+                MasterForm form = this.FindForm() as DORLETIX.MasterForm;
+                if (form != null && form.ValueChangedStatus)
                     _valueChanged = true;
             }
 

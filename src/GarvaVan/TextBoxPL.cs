@@ -546,8 +546,7 @@ namespace GarvaVan
             {
                 if (this._afterDecimal == 0)
                 {
-                    // Key codes 48 to 57 are the digits '0' to '9'.
-                    if (e.KeyChar >= 48 && e.KeyChar <= 57 || e.KeyChar == 8) {
+                    if (e.KeyChar >= '0' && e.KeyChar <= '9' || e.KeyChar == (char)Keys.Back) {
                         e.Handled = false;
                     }
                     else
@@ -557,11 +556,11 @@ namespace GarvaVan
                 }
                 else
                 {
-                    if (e.KeyChar >= 48 && e.KeyChar <= 57 || e.KeyChar == 46 || e.KeyChar == 8) //46 is the ASCII code for the period and 8 is a Backspace
+                    if (e.KeyChar >= '0' && e.KeyChar <= '9' || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back)
                     {
                         // Backspace returns at once, so it skips the case conversion below and
                         // base.OnKeyPress.
-                        if (e.KeyChar == 8)
+                        if (e.KeyChar == (char)Keys.Back)
                             return;
 
                         string lstrCurText = Text;
@@ -569,13 +568,13 @@ namespace GarvaVan
                         // false.
                         if (lstrCurText.Contains("."))
                         {
-                            if (e.KeyChar == 46)
+                            if (e.KeyChar == '.')
                             {
                                 e.Handled = true;
                                 return;
                             }
                         }
-                        else if (e.KeyChar == 46)
+                        else if (e.KeyChar == '.')
                         {
                             e.Handled = false;
                         }
@@ -587,8 +586,8 @@ namespace GarvaVan
             {
                 if (this._afterDecimal == 0)
                 {
-                    // Key code 45 is the minus sign. It is accepted at any position.
-                    if (e.KeyChar >= 48 && e.KeyChar <= 57 || e.KeyChar == 45 || e.KeyChar == 8) //45 for minus and 8 is a Backspace
+                    // The minus sign is accepted at any position.
+                    if (e.KeyChar >= '0' && e.KeyChar <= '9' || e.KeyChar == '-' || e.KeyChar == (char)Keys.Back)
                     {
                         e.Handled = false;
                     }
@@ -599,21 +598,21 @@ namespace GarvaVan
                 }
                 else
                 {
-                    if (e.KeyChar >= 48 && e.KeyChar <= 57 || e.KeyChar == 45 || e.KeyChar == 46 || e.KeyChar == 8 ) //46 is the ASCII code for the period and 8 is a Backspace
+                    if (e.KeyChar >= '0' && e.KeyChar <= '9' || e.KeyChar == '-' || e.KeyChar == '.' || e.KeyChar == (char)Keys.Back)
                     {
-                        if (e.KeyChar == 8)
+                        if (e.KeyChar == (char)Keys.Back)
                             return;
 
                         string lstrCurText = Text;
                         if (lstrCurText.Contains("."))
                         {
-                            if (e.KeyChar == 46)
+                            if (e.KeyChar == '.')
                             {
                                 e.Handled = true;
                                 return;
                             }
                         }
-                        else if (e.KeyChar == 46)
+                        else if (e.KeyChar == '.')
                         {
                             e.Handled = false;
                         }
@@ -623,7 +622,7 @@ namespace GarvaVan
             }
             else if (this._dataType == PLEnums.TextDataType.Integer)
             {
-                  if (e.KeyChar >= 48 && e.KeyChar <= 57 || e.KeyChar == 8)
+                  if (e.KeyChar >= '0' && e.KeyChar <= '9' || e.KeyChar == (char)Keys.Back)
                     {
                         e.Handled = false;
                     }
@@ -687,10 +686,10 @@ namespace GarvaVan
             return Email.IsMatch(value);
         }
 
-        public bool Webvalid(string Ipattern)
+        public bool Webvalid(string value)
         {
             System.Text.RegularExpressions.Regex Web = new System.Text.RegularExpressions.Regex(@"^\s*(((http|ftp|https)://(w{3}\.))|(w{3}\.)|(http|ftp|https)://)(([\w\-_]+)\.)+?(\w){2,}$");
-            return Web.IsMatch(Ipattern);
+            return Web.IsMatch(value);
         } 
         private string _defaultError = string.Empty;
 
