@@ -375,21 +375,19 @@ namespace GarvaVan
                 // values A1 and Alpha give "<DsRoot><Code>A1</Code><Name>Alpha</Name></DsRoot>".
                 if (_selectedRowIndex > -1)
                 {
-                    string _strReturn = "<DsRoot>";
+                    string xml = "<DsRoot>";
 
                     for (int i = 0; i < _dataSourceDt.Columns.Count; i++)
                     {
-                        string _ColumnName = "";
-                        string _Value = "";
-                        _ColumnName = Utils.CnvToStr(_dataSourceDt.Columns[i].ColumnName);
-                        _Value = Utils.CnvToStr(_dataSourceDt.Rows[_selectedRowIndex][i]);
-                        _strReturn = _strReturn + "<" + _ColumnName
-                                        + ">" + System.Security.SecurityElement.Escape(_Value) + "</" + _ColumnName + ">";
+                        string columnName = Utils.CnvToStr(_dataSourceDt.Columns[i].ColumnName);
+                        string cellValue = Utils.CnvToStr(_dataSourceDt.Rows[_selectedRowIndex][i]);
+                        xml = xml + "<" + columnName
+                                        + ">" + System.Security.SecurityElement.Escape(cellValue) + "</" + columnName + ">";
                     }
 
-                    _strReturn += "</DsRoot>";
+                    xml += "</DsRoot>";
 
-                    return _strReturn;
+                    return xml;
                 }
                 else
                 {
@@ -595,8 +593,7 @@ namespace GarvaVan
 
             this.BackColor = Color.White;
             // Default size. OnResize then replaces the height with the text box height plus 6.
-            Size sz = new Size(170, 20);
-            this.Size = sz;
+            this.Size = new Size(170, 20);
         }
         #endregion Constructors
 
@@ -643,9 +640,9 @@ namespace GarvaVan
             txt_code.VisibleChanged += new EventHandler(txt_code_VisibleChanged);
 
        
-            lbl_description.KeyDown += new System.Windows.Forms.KeyEventHandler(txt_discription_KeyDown);
-            lbl_description.LostFocus += new EventHandler(txt_discription_LostFocus);
-            lbl_description.GotFocus += new EventHandler(txt_discription_GotFocus);
+            lbl_description.KeyDown += new System.Windows.Forms.KeyEventHandler(lbl_description_KeyDown);
+            lbl_description.LostFocus += new EventHandler(lbl_description_LostFocus);
+            lbl_description.GotFocus += new EventHandler(lbl_description_GotFocus);
        
             
             lst_Data.GotFocus += new EventHandler(lst_Data_GotFocus);
@@ -686,19 +683,19 @@ namespace GarvaVan
 
             for (int i = 0; i < _columns.Count; i++)
             {
-                DorleTixColumnProp _column = _columns[i];
-                DorleTixListViewColHdr _header = new DorleTixListViewColHdr();
+                DorleTixColumnProp column = _columns[i];
+                DorleTixListViewColHdr header = new DorleTixListViewColHdr();
 
-                _header.DataColumnName = _column.DataPropertyName;
-                _header.DataType = _column.DataType;
-                _header.FormatString = _column.FormatString;
-                _header.ReqdForSave = _column.ReqdForSave;
-                _header.Resizable = _column.Resizable;
-                _header.TextAlign = _column.TextAlignment;
-                _header.Width = _column.Width;
-                _header.Text = _column.ColumnCaption;
+                header.DataColumnName = column.DataPropertyName;
+                header.DataType = column.DataType;
+                header.FormatString = column.FormatString;
+                header.ReqdForSave = column.ReqdForSave;
+                header.Resizable = column.Resizable;
+                header.TextAlign = column.TextAlignment;
+                header.Width = column.Width;
+                header.Text = column.ColumnCaption;
 
-                lst_Data.Columns.Add(_header);
+                lst_Data.Columns.Add(header);
             }
         }
 
@@ -722,7 +719,6 @@ namespace GarvaVan
                 int imgWidth = 17;
                 // The panel is always the text box height plus 3 px above and below.
                 this.Height = txt_code.Height + 6;
-                int y = (this.Height - txt_code.Height) / 2;
                 int w = this.Width - (_codeTxtWidth + imgWidth +5);
 
                 // Minimum width is the code width plus 30 plus the button width of 17. With the
@@ -777,8 +773,8 @@ namespace GarvaVan
         {
             if (!_valueChanged)
             {
-                MasterForm _frm = (MasterForm)this.FindForm();
-                if (_frm.ValueChangedStatus)
+                MasterForm form = (MasterForm)this.FindForm();
+                if (form.ValueChangedStatus)
                     _valueChanged = true;
             }
             txt_code.Focus();
@@ -979,18 +975,18 @@ namespace GarvaVan
 
         #region Text Box Events
 
-        void txt_discription_GotFocus(object sender, EventArgs e)
+        void lbl_description_GotFocus(object sender, EventArgs e)
         {
             _isLostFocus = true;
         }
 
-        void txt_discription_LostFocus(object sender, EventArgs e)
+        void lbl_description_LostFocus(object sender, EventArgs e)
         {
             if (_isLostFocus)
                 SetGridViewVisiblity(false);
         }
 
-        private void txt_discription_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void lbl_description_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
             {
@@ -1013,8 +1009,8 @@ namespace GarvaVan
                 SetGridViewVisiblity(false);
             if (_parentCell != null)
             {
-                DataGridViewPL _Grid = (DataGridViewPL)_parentCell;
-                _Grid.Focus();
+                DataGridViewPL grid = (DataGridViewPL)_parentCell;
+                grid.Focus();
             }
         }
 
@@ -1035,8 +1031,8 @@ namespace GarvaVan
             // is read in the filtered view.
             if (lst_Data.SelectedItems.Count > 0)
             {
-                int _selectedIndex = lst_Data.SelectedItems[0].Index;
-                _selectedValue = Utils.CnvToStr(_dataSourceDt.DefaultView[_selectedIndex][_ValueColumnName]);
+                int selectedIndex = lst_Data.SelectedItems[0].Index;
+                _selectedValue = Utils.CnvToStr(_dataSourceDt.DefaultView[selectedIndex][_ValueColumnName]);
                 if (SelectedIndexChanged != null)
                     SelectedIndexChanged(sender, e);
             }
@@ -1125,11 +1121,11 @@ namespace GarvaVan
             // The list is never narrower than the field itself.
             if (_gridWidth < this.Width)
                 _gridWidth = this.Width;
-            Form _frm = this.FindForm();
+            Form form = this.FindForm();
             // The list is hosted on the form rather than inside this panel so it can extend past
             // the panel's bounds and draw over other controls. It is found by name, which is why
             // OnCreateControl gives it a name.
-            Control[] _lstc = _frm.Controls.Find(lst_Data.Name, true);
+            Control[] foundLists = form.Controls.Find(lst_Data.Name, true);
             lst_Data.Width = _gridWidth;
             Point pt = Utils.GetControlLocation(this);
             LoadListView();
@@ -1151,13 +1147,13 @@ namespace GarvaVan
                     break;
             }
             SetColumnBackColor(_SearchColumnIndex);
-            if (_lstc != null && _lstc.Length > 0)
+            if (foundLists != null && foundLists.Length > 0)
             {
                 lst_Data.Location = pt;
-                if (_frm.Controls.Find(lst_Data.Name, true).Length > 0)
+                if (form.Controls.Find(lst_Data.Name, true).Length > 0)
                 {
-                    this.Controls.Remove(_frm.Controls.Find(lst_Data.Name, true)[0]);
-                    _frm.Controls.Add(lst_Data);
+                    this.Controls.Remove(form.Controls.Find(lst_Data.Name, true)[0]);
+                    form.Controls.Add(lst_Data);
                 }
                 SetGridViewVisiblity(true);
                 lst_Data.BringToFront();
@@ -1165,7 +1161,7 @@ namespace GarvaVan
             else
             {
                 lst_Data.Location = pt;
-                _frm.Controls.Add(lst_Data);
+                form.Controls.Add(lst_Data);
                 SetGridViewVisiblity(true);
                 lst_Data.BringToFront();
                 txt_code.Focus();
@@ -1175,10 +1171,10 @@ namespace GarvaVan
             // ignoring case. Only the first match is used.
             if (_selectedValue.Trim() != "")
             {
-                int _valueColumnIndex = lst_Data.GetColumnIndex(_ValueColumnName);
+                int valueColumnIndex = lst_Data.GetColumnIndex(_ValueColumnName);
                 for (int i = 0; i < lst_Data.Items.Count; i++)
                 {
-                    if (lst_Data.Items[i].SubItems[_valueColumnIndex].Text.ToUpper() == _selectedValue.ToUpper())
+                    if (lst_Data.Items[i].SubItems[valueColumnIndex].Text.ToUpper() == _selectedValue.ToUpper())
                     {
                         _isLostFocus = false;
                         lst_Data.Items[i].Selected = true;
@@ -1202,23 +1198,23 @@ namespace GarvaVan
                 _selectedRowIndex = lst_Data.SelectedItems[0].Index;
             if (_selectedRowIndex > -1)
             {
-                DataTable _dtLst = lst_Data.GetDataTable();
-                if (_dtLst != null && _dtLst.Rows.Count > 0)
+                DataTable listTable = lst_Data.GetDataTable();
+                if (listTable != null && listTable.Rows.Count > 0)
                 {
                     if (_dataSourceDt.Columns.Contains(_ValueColumnName))
-                        _selectedValue = Utils.CnvToStr(_dtLst.Rows[_selectedRowIndex][_ValueColumnName]);
+                        _selectedValue = Utils.CnvToStr(listTable.Rows[_selectedRowIndex][_ValueColumnName]);
                     string strCode = string.Empty;
                     string str = string.Empty;
                     if (lbl_description.Visible)
                     {
                         if (_dataSourceDt.Columns.Contains(_DescriptionColumnName))
-                            str = Utils.CnvToStr(_dtLst.Rows[_selectedRowIndex][_DescriptionColumnName]);
+                            str = Utils.CnvToStr(listTable.Rows[_selectedRowIndex][_DescriptionColumnName]);
                     }
 
                     if (lbl_description.Visible && _dataSourceDt.Columns.Contains(_CodeColumnName))
-                        strCode = Utils.CnvToStr(_dtLst.Rows[_selectedRowIndex][_CodeColumnName]);
+                        strCode = Utils.CnvToStr(listTable.Rows[_selectedRowIndex][_CodeColumnName]);
                     else
-                        strCode = Utils.CnvToStr(_dtLst.Rows[_selectedRowIndex][_DescriptionColumnName]);
+                        strCode = Utils.CnvToStr(listTable.Rows[_selectedRowIndex][_DescriptionColumnName]);
 
                     SetValue();
                     txt_code.Focus();
@@ -1312,7 +1308,7 @@ namespace GarvaVan
 
         private void LoadListView()
         {
-            string _columnName = "";
+            string columnName = "";
             string str = txt_code.Text;
             // Doubling apostrophes keeps the typed text inside the quoted LIKE literal. A '['
             // would start a bracket group in the pattern and can make the filter invalid, so it is
@@ -1341,33 +1337,33 @@ namespace GarvaVan
                 {
                     if (lbl_description.Visible)
                     {
-                       _columnName = lst_Data.Columns[_SearchColumnIndex].DataColumnName;
+                       columnName = lst_Data.Columns[_SearchColumnIndex].DataColumnName;
                        
                        // Integer columns are matched exactly with "col in( 12 )" and only when the
                        // text is numeric. Empty or non-numeric text leaves the previous RowFilter
                        // in place.
-                       if (_dataSourceDt.Columns[_columnName].DataType.Name.ToUpper().StartsWith("INT"))
+                       if (_dataSourceDt.Columns[columnName].DataType.Name.ToUpper().StartsWith("INT"))
 			{
 				if (txt_code.Text.Trim() != "" &&  DORLETIX.Utils.IsDouble(txt_code.Text))
-					_dataSourceDt.DefaultView.RowFilter = _columnName + " in( " + str+ ")  ";
+					_dataSourceDt.DefaultView.RowFilter = columnName + " in( " + str+ ")  ";
 			}
 			else
-				_dataSourceDt.DefaultView.RowFilter = _columnName+ " like '" + str + "%'";
+				_dataSourceDt.DefaultView.RowFilter = columnName+ " like '" + str + "%'";
                     }
                     else
                     {
-                        _columnName = lst_Data.Columns[_SearchColumnIndex].DataColumnName;
+                        columnName = lst_Data.Columns[_SearchColumnIndex].DataColumnName;
 
 
-                       if (_dataSourceDt.Columns[_columnName].DataType.Name.ToUpper().StartsWith("INT"))
+                       if (_dataSourceDt.Columns[columnName].DataType.Name.ToUpper().StartsWith("INT"))
 			{
 				if (txt_code.Text.Trim() != "" &&  DORLETIX.Utils.IsDouble(txt_code.Text))
-					_dataSourceDt.DefaultView.RowFilter = _columnName + " in( " + str+ ")  ";
+					_dataSourceDt.DefaultView.RowFilter = columnName + " in( " + str+ ")  ";
 			}
 			else
 			{
-				_columnName = lst_Data.Columns[_SearchColumnIndex].DataColumnName;
-				_dataSourceDt.DefaultView.RowFilter = _columnName+ " like '" + str + "%'";
+				columnName = lst_Data.Columns[_SearchColumnIndex].DataColumnName;
+				_dataSourceDt.DefaultView.RowFilter = columnName+ " like '" + str + "%'";
 			}
                     }
                     
@@ -1512,15 +1508,15 @@ namespace GarvaVan
 
         public void LoadData(string DataSetXml, string CodeColumnName, string DescriptionColumnName, string ValueMemberColumnName)
         {
-            DataSet _dataSet = Utils.CnvXMLToDataSet(DataSetXml);
-            DataTable _dataTable = Utils.GetDataTable(_dataSet, 0);
+            DataSet dataSet = Utils.CnvXMLToDataSet(DataSetXml);
+            DataTable dataTable = Utils.GetDataTable(dataSet, 0);
             // A table with no columns leaves the column names and the loaded data unchanged.
-            if (_dataTable != null && _dataTable.Columns.Count > 0)
+            if (dataTable != null && dataTable.Columns.Count > 0)
             {
                 _CodeColumnName = CodeColumnName;
                 _DescriptionColumnName = DescriptionColumnName;
                 _ValueColumnName = ValueMemberColumnName;
-                LoadData(_dataTable);
+                LoadData(dataTable);
             }
         }
         
@@ -1530,14 +1526,14 @@ namespace GarvaVan
         /// </summary>
         public void LoadData(string DataSetXml, int CodeColumnIndex, int DescriptionColumnIndex, int ValueMemberColumnIndex)
         {
-            DataSet _dataSet = Utils.CnvXMLToDataSet(DataSetXml);
-            DataTable _dataTable = Utils.GetDataTable(_dataSet, 0);
-            if (_dataTable != null && _dataTable.Columns.Count > 0)
+            DataSet dataSet = Utils.CnvXMLToDataSet(DataSetXml);
+            DataTable dataTable = Utils.GetDataTable(dataSet, 0);
+            if (dataTable != null && dataTable.Columns.Count > 0)
             {
-                _CodeColumnName = _dataTable.Columns[CodeColumnIndex].ColumnName;
-                _DescriptionColumnName = _dataTable.Columns[DescriptionColumnIndex].ColumnName;
-                _ValueColumnName = _dataTable.Columns[ValueMemberColumnIndex].ColumnName;
-                LoadData(_dataTable);
+                _CodeColumnName = dataTable.Columns[CodeColumnIndex].ColumnName;
+                _DescriptionColumnName = dataTable.Columns[DescriptionColumnIndex].ColumnName;
+                _ValueColumnName = dataTable.Columns[ValueMemberColumnIndex].ColumnName;
+                LoadData(dataTable);
             }
         }
 

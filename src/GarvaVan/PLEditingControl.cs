@@ -17,7 +17,7 @@ namespace GarvaVan
         {
             // Tab is not stopped at the editor itself.
             TabStop = false;
-            FindControlClick += new EventHandler(FindControlEditingControl_FindControlClick);
+            FindControlClick += new EventHandler(PLEditingControl_FindControlClick);
             SelectedIndexChanged += new EventHandler(PLEditingControl_SelectedIndexChanged);
             AfterFind += new EventHandler(PLEditingControl_AfterFind);
         }
@@ -106,7 +106,7 @@ namespace GarvaVan
             get { return Cursors.Default; }
         }
 
-        private void FindControlEditingControl_FindControlClick(object sender, EventArgs e)
+        private void PLEditingControl_FindControlClick(object sender, EventArgs e)
         {
             // This runs outside any try, so it throws if the grid has not been assigned yet.
             EditingControlDataGridView.NotifyCurrentCellDirty(true);

@@ -57,7 +57,7 @@ namespace GarvaVan
                 // other table is copied.
                 if (this.DataSource != value)
                 {
-                    bool _blank = false;
+                    bool blank = false;
                     // Value must be a DataTable with at least one row, since Rows[0] is read
                     // below. Copying leaves the caller's table untouched when a row is inserted.
                     DataTable dataSource = ((DataTable)value).Copy();
@@ -70,12 +70,12 @@ namespace GarvaVan
                         string val = Utils.CnvToStr(dataSource.Rows[0].ItemArray[i]);
                         if (val != string.Empty)
                         {
-                            _blank = true;
+                            blank = true;
                             break;
                         }
                     }
 
-                    if (_blank)
+                    if (blank)
                     {
                         DataRow dr1 = dataSource.NewRow();
                         dataSource.Rows.InsertAt(dr1, 0);
@@ -182,15 +182,14 @@ namespace GarvaVan
                 // remove the list, so the two formats must match.
                 plEditingControl.ListViewName = "lstg_" + rowIndex.ToString() + "_grdMam";
                 plEditingControl.ParentCell = this.DataGridView;
-                string _value = Utils.CnvToStr(this.Value);
+                string cellValue = Utils.CnvToStr(this.Value);
                 if (colProperty.Columns != null)
                 {
                     if(plEditingControl.Columns.Count==0)
                         plEditingControl.Columns = plEditingControl.Columns;
                     if (colProperty.DataSource != null)
                     {
-                        DataTable dt = new DataTable();
-                        dt = ((DataTable)colProperty.DataSource).Copy();
+                        DataTable dt = ((DataTable)colProperty.DataSource).Copy();
                         // Row 0 is the blank row added by the DataSource setter and is left out of
                         // the search list. The copy keeps it in the column's table.
                         dt.Rows.RemoveAt(0);
@@ -201,7 +200,7 @@ namespace GarvaVan
                 }
 
                 // A null or empty cell value clears the editor's selection with "".
-                if (this.Value == null || _value == string.Empty)
+                if (this.Value == null || cellValue == string.Empty)
                 {
                     plEditingControl.SelectedValue = "";
                 }

@@ -352,11 +352,11 @@ namespace GarvaVan
                     for (int currRow = 0; currRow < numRows; currRow++)
                     {
                         DataGridViewRow row = rows.SharedRow(currRow);
-                        PLFindControlCell dataRadio = row.Cells[this.Index] as PLFindControlCell;
-                        if (dataRadio != null)
+                        PLFindControlCell findControlCell = row.Cells[this.Index] as PLFindControlCell;
+                        if (findControlCell != null)
                         {
-                            dataRadio.Items.Clear();
-                            dataRadio.Items.AddRange(itemsCopy);
+                            findControlCell.Items.Clear();
+                            findControlCell.Items.AddRange(itemsCopy);
                         }
                     }
                     this.DataGridView.InvalidateColumn(this.Index);
