@@ -76,9 +76,7 @@ namespace GarvaVan
 
         {
 
-           int temp= _owner.Columns.Add(column);
-
-            return temp;
+            return _owner.Columns.Add(column);
 
         }
 

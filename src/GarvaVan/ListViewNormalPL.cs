@@ -392,13 +392,13 @@ namespace GarvaVan
             if (!_useGlobalSettings || !_useGlobalFont)
                 this.Font = new Font("Arial", 11f);
 
-            DrawItem += new DrawListViewItemEventHandler(ListViewPL_DrawItem);
-            DrawSubItem += new DrawListViewSubItemEventHandler(ListViewPL_DrawSubItem);
-            DrawColumnHeader += new DrawListViewColumnHeaderEventHandler(ListViewPL_DrawColumnHeader);
+            DrawItem += new DrawListViewItemEventHandler(ListViewNormalPL_DrawItem);
+            DrawSubItem += new DrawListViewSubItemEventHandler(ListViewNormalPL_DrawSubItem);
+            DrawColumnHeader += new DrawListViewColumnHeaderEventHandler(ListViewNormalPL_DrawColumnHeader);
             base.OnCreateControl();
         }
 
-        void ListViewPL_DrawItem(object sender, DrawListViewItemEventArgs e)
+        void ListViewNormalPL_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
             // Draw the background and focus rectangle for a selected item.
             if ((e.State & ListViewItemStates.Selected) != 0)
@@ -429,10 +429,8 @@ namespace GarvaVan
                 e.DrawText();
         }
         
-        void ListViewPL_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
+        void ListViewNormalPL_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
         {
-
-            TextFormatFlags flags = TextFormatFlags.Default;
 
             using (StringFormat sf = new StringFormat())
             {
@@ -442,11 +440,9 @@ namespace GarvaVan
                 {
                     case HorizontalAlignment.Center:
                         sf.Alignment = StringAlignment.Center;
-                        flags = TextFormatFlags.HorizontalCenter;
                         break;
                     case HorizontalAlignment.Right:
                         sf.Alignment = StringAlignment.Far;
-                        flags = TextFormatFlags.Right;
                         break;
                 }
 
@@ -468,9 +464,7 @@ namespace GarvaVan
                             e.Graphics.DrawString(e.SubItem.Text, checkFont, checkBrush, e.Bounds.X + 23, e.Bounds.Y, sf);
                 }
 
-                Rectangle sr;
-                sr = new Rectangle();
-                sr = e.SubItem.Bounds;
+                Rectangle sr = e.SubItem.Bounds;
                 // With check boxes the first column is filled and written after the box, so the
                 // box drawn above stays in sight.
                 Rectangle textBounds = e.Bounds;
@@ -507,7 +501,7 @@ namespace GarvaVan
             }
         }
         
-        void ListViewPL_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
+        void ListViewNormalPL_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
         {
             DrawHeader(e);
         }
@@ -539,7 +533,6 @@ namespace GarvaVan
 
                 using (Font cf = DORLETIX.Utils.CommonFont)
                 {
-                    TextFormatFlags flags = TextFormatFlags.Default;
                     using (StringFormat sf = new StringFormat())
                     {
                         // Store the column text alignment, letting it default
@@ -548,11 +541,9 @@ namespace GarvaVan
                         {
                             case HorizontalAlignment.Center:
                                 sf.Alignment = StringAlignment.Center;
-                                flags = TextFormatFlags.HorizontalCenter;
                                 break;
                             case HorizontalAlignment.Right:
                                 sf.Alignment = StringAlignment.Far;
-                                flags = TextFormatFlags.Right;
                                 break;
                         }
                         sf.LineAlignment = StringAlignment.Center;
@@ -789,8 +780,7 @@ namespace GarvaVan
                 {
                     case PLEnums.ListViewDataTypes.Amount:
                         // Under en-US culture, "1234.5" with format "N2" gives "1,234.50".
-                        double dbl = Convert.ToDouble(retVal);
-                        return dbl.ToString(format);
+                        return Convert.ToDouble(retVal).ToString(format);
                     case PLEnums.ListViewDataTypes.DateTime:
                         return DORLETIX.Utils.CnvToDate(retVal).ToString(format);
                     case PLEnums.ListViewDataTypes.Int:
@@ -865,8 +855,8 @@ namespace GarvaVan
                 while (i < Columns.Count)
                 {
                     DorleTixListViewColHdr hdr = Columns[i];
-                    string dataColoumn = hdr.DataColumnName.Trim();
-                    if (!string.IsNullOrEmpty(dataColoumn) && Table.Columns.Contains(dataColoumn))
+                    string dataColumn = hdr.DataColumnName.Trim();
+                    if (!string.IsNullOrEmpty(dataColumn) && Table.Columns.Contains(dataColumn))
                     {
                         // Header index 0 fills the item text, and every other header appends a
                         // subitem in Columns order. A header whose data column is absent adds
@@ -875,21 +865,21 @@ namespace GarvaVan
                         if (hdr.Index != 0)
                         {
                             if (hdr.FormatString.Trim() != "")
-                                lst.SubItems.Add(FormatValue(row[dataColoumn], hdr.DataType, hdr.FormatString.Trim()));
+                                lst.SubItems.Add(FormatValue(row[dataColumn], hdr.DataType, hdr.FormatString.Trim()));
                             else
-                                lst.SubItems.Add(row[dataColoumn].ToString());
+                                lst.SubItems.Add(row[dataColumn].ToString());
                         }
                         else
                         {
                             if (hdr.FormatString.Trim() != "")
-                                lst.Text = FormatValue(row[dataColoumn], hdr.DataType, hdr.FormatString.Trim());
+                                lst.Text = FormatValue(row[dataColumn], hdr.DataType, hdr.FormatString.Trim());
                             else
-                                lst.Text = row[dataColoumn].ToString();
+                                lst.Text = row[dataColumn].ToString();
                         }
 
                         // A cell that matches EditableValue in the editable column marks the whole
                         // row in the read-only colour.
-                        if (IsEditableColumn(hdr.Index, row[dataColoumn].ToString()))
+                        if (IsEditableColumn(hdr.Index, row[dataColumn].ToString()))
                             lst.ForeColor = DORLETIX.Utils.ReadOnlyColor();                            
                     }
                     i++;
@@ -994,8 +984,7 @@ namespace GarvaVan
                     // In every mode other than checked-items output, the table last passed to
                     // LoadList, less the rows deleted from the list, is serialised, with its
                     // schema only when SchemaRequired is set.
-                    string xml = DORLETIX.Utils.CnvDataTableToXml(_baseDt,_schemaRequired);
-                    return xml;
+                    return DORLETIX.Utils.CnvDataTableToXml(_baseDt,_schemaRequired);
                 }
             }
 

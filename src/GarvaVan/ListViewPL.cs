@@ -320,9 +320,9 @@ namespace GarvaVan
                 {
                     // Double division keeps the last partial page: 40 rows with RowCount 18 gives
                     // 2.22, rounded up to 3 pages. Integer division would give 2.
-                    double _nPages = (double.Parse(_dataSource.Rows.Count.ToString()) / double.Parse(_rowCount.ToString()));
+                    double pageCount = (double)_dataSource.Rows.Count / _rowCount;
                     if (_dataSourceMode == PLEnums.DataSourceMode.LocalSource)
-                        _totalPages = Utils.CnvToInt(Math.Ceiling(_nPages));
+                        _totalPages = Utils.CnvToInt(Math.Ceiling(pageCount));
                     // The picker is filled before "1" is chosen, so the value exists. setPageData
                     // is then called directly, so page 1 loads even if choosing "1" raises no
                     // index change.
@@ -475,17 +475,17 @@ namespace GarvaVan
             // The buttons only change the picker value. The page itself loads through
             // SelectedIndexChanged and setPageData. In local mode setPageData disables the button
             // at the first or last page.
-            int _cp = Utils.CnvToInt(objComboBox.SelectedValue);
-            _cp++;
+            int page = Utils.CnvToInt(objComboBox.SelectedValue);
+            page++;
 
-            objComboBox.ControlValue = _cp.ToString();
+            objComboBox.ControlValue = page.ToString();
         }
 
         private void objprevBtn_Click(object sender, EventArgs e)
         {
-            int _cp = Utils.CnvToInt(objComboBox.SelectedValue);
-            _cp--;
-            objComboBox.ControlValue = _cp.ToString();
+            int page = Utils.CnvToInt(objComboBox.SelectedValue);
+            page--;
+            objComboBox.ControlValue = page.ToString();
         }
 
         private void setPagingCntrlLocations()
@@ -499,13 +499,12 @@ namespace GarvaVan
 
             // Centres the picker on the button. Button top 10 and height 20 with picker height 21
             // gives 10 + 10 - 10 = 10.
-            int _topPos=0;
-            _topPos = objprevBtn.Top; 
-            _topPos += objprevBtn.Height / 2; 
-            _topPos -= objComboBox.Height / 2;
+            int topPos = objprevBtn.Top; 
+            topPos += objprevBtn.Height / 2; 
+            topPos -= objComboBox.Height / 2;
 
             objComboBox.Width = 65;
-            objComboBox.Location = new Point(objprevBtn.Right + 3, _topPos);
+            objComboBox.Location = new Point(objprevBtn.Right + 3, topPos);
             objComboBox.SavingRequired = false;
             objGroupBox.Controls.Add(objComboBox);
 
@@ -535,8 +534,8 @@ namespace GarvaVan
             // duplicate page numbers. This assumes the picker is bound to a DataTable.
             if (objComboBox.DataSource != null)
             {
-                DataTable _dt = (DataTable)objComboBox.DataSource;
-                _dt.Rows.Clear();
+                DataTable pages = (DataTable)objComboBox.DataSource;
+                pages.Rows.Clear();
             }
             // Page entries run 1 to TotalPages, stored as strings for both value and text.
             for (int i = 0; i < _totalPages; i++)
@@ -579,31 +578,31 @@ namespace GarvaVan
                 // to 40, so rows 36 to 39 load. A picker value of 0 gives end 0 and start -18, and
                 // the start check below then loads an empty page instead of indexing a negative
                 // row. With no data source the list is cleared.
-                int _endPos = Utils.CnvToInt(objComboBox.ControlValue) * _rowCount;
-                int _startPos = _endPos - _rowCount;
-                if (_endPos > -1 && _dataSource != null)
+                int endPos = Utils.CnvToInt(objComboBox.ControlValue) * _rowCount;
+                int startPos = endPos - _rowCount;
+                if (endPos > -1 && _dataSource != null)
                 {
-                    if (_endPos > _dataSource.Rows.Count)
-                        _endPos = _dataSource.Rows.Count;
+                    if (endPos > _dataSource.Rows.Count)
+                        endPos = _dataSource.Rows.Count;
                     // Clone copies only the schema, so the page table has the same columns with no
                     // rows. ImportRow then copies each row in range.
-                    DataTable _newDt = _dataSource.Clone();
-                    if (_startPos > -1)
+                    DataTable pageTable = _dataSource.Clone();
+                    if (startPos > -1)
                     {
-                        for (int i = _startPos; i < _endPos; i++)
-                            _newDt.ImportRow(_dataSource.Rows[i]);
+                        for (int i = startPos; i < endPos; i++)
+                            pageTable.ImportRow(_dataSource.Rows[i]);
                     }
-                    objListView.LoadData(_newDt);
+                    objListView.LoadData(pageTable);
                 }
                 else
                     objListView.ClearControl(true);
-                int _cp = Utils.CnvToInt(objComboBox.ControlValue);
+                int page = Utils.CnvToInt(objComboBox.ControlValue);
                 // With a single page both buttons end up disabled.
-                if (_cp == _totalPages)
+                if (page == _totalPages)
                     objnextBtn.Enabled = false;
                 else
                     objnextBtn.Enabled = true;
-                if (_cp == 1)
+                if (page == 1)
                     objprevBtn.Enabled = false;
                 else
                     objprevBtn.Enabled = true;
