@@ -245,7 +245,7 @@ namespace GarvaVan
         /// today. Returns "" when the first character is not a digit. Returns the input unchanged
         /// if any step throws, including an impossible date such as 31 February.
         /// </summary>
-        private string FormateDate(string sText)
+        private string FormatDate(string sText)
         {
             string stxt = sText;
             try
@@ -668,7 +668,7 @@ namespace GarvaVan
         /// Builds the single "Delete Row" item and makes it the grid's context menu. It is called
         /// from OnCreateControl only when ReqdContextMenu is set.
         /// </summary>
-        private void createContexMenu()
+        private void createContextMenu()
         {
             ShowMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { DeleteRow });
             ShowMenu.Name = "contextMenuStrip1";
@@ -734,7 +734,7 @@ namespace GarvaVan
             if (_useGlobalSettings)
                 GlobalSettings();
             if (_reqdContextMenu)
-                createContexMenu();
+                createContextMenu();
             base.OnCreateControl();
         }
         /// <summary>
@@ -769,15 +769,15 @@ namespace GarvaVan
             // Editing controls are reused by the grid across cells. Each handler is removed before
             // it is added, so a control never ends up with more than one subscription. Dispatch is
             // by the upper-cased type name of the editing control.
-            string largestControl = e.Control.GetType().Name.ToString().ToUpper();
-            switch (largestControl)
+            string controlType = e.Control.GetType().Name.ToUpper();
+            switch (controlType)
             {
                 case "DATAGRIDVIEWTEXTBOXEDITINGCONTROL":
                     DataGridViewTextBoxEditingControl objTextBox = (DataGridViewTextBoxEditingControl)e.Control;
                     objTextBox.PreviewKeyDown -= new PreviewKeyDownEventHandler(objTextBox_PreviewKeyDown);
                     objTextBox.GotFocus -= new EventHandler(objTextBox_GotFocus);
-                    objTextBox.LostFocus -= new EventHandler(objFindControl_LostFocus);
-                    objTextBox.LostFocus += new EventHandler(objFindControl_LostFocus);
+                    objTextBox.LostFocus -= new EventHandler(objTextBox_LostFocus);
+                    objTextBox.LostFocus += new EventHandler(objTextBox_LostFocus);
 
                     objTextBox.PreviewKeyDown += new PreviewKeyDownEventHandler(objTextBox_PreviewKeyDown);
 
@@ -868,10 +868,10 @@ namespace GarvaVan
         /// <summary>
         /// On leaving the cell, text in a column whose format starts with "N" or "F" is re-rendered
         /// with that format; with "N2", "1234.5" becomes "1,234.50" under an English culture. A
-        /// "dd" format is expanded through FormateDate first. Text that cannot be converted, or a
+        /// "dd" format is expanded through FormatDate first. Text that cannot be converted, or a
         /// null cell, is cleared to "".
         /// </summary>
-        private void objFindControl_LostFocus(object sender, EventArgs e)
+        private void objTextBox_LostFocus(object sender, EventArgs e)
         {
             int colIndex = ((DataGridViewTextBoxEditingControl)sender).EditingControlDataGridView.CurrentCell.ColumnIndex;
             int rowIndex = ((DataGridViewTextBoxEditingControl)sender).EditingControlDataGridView.CurrentCell.RowIndex;
@@ -900,7 +900,7 @@ namespace GarvaVan
                     string sTmp = Rows[rowIndex].Cells[colIndex].Value.ToString();
                     if (sTmp.Trim() != "")
                     {
-                        sTmp = FormateDate(sTmp);
+                        sTmp = FormatDate(sTmp);
                         sTmp = Convert.ToDateTime(sTmp).ToString(frmt);
                         Rows[rowIndex].Cells[colIndex].Value = sTmp;
                     }
@@ -1006,10 +1006,8 @@ namespace GarvaVan
                 
                     if (this.CurrentRow != null)
                     {
-                        object rowIdx = CurrentRow.Index;
-                        if (rowIdx != null)
-                            if (!this.CurrentRow.IsNewRow)
-                                this.Rows.RemoveAt(Utils.CnvToInt(rowIdx));
+                        if (!this.CurrentRow.IsNewRow)
+                            this.Rows.RemoveAt(CurrentRow.Index);
                     }
                 }
                 if (AfterRowDelete != null)
@@ -1056,11 +1054,9 @@ namespace GarvaVan
                     {
                         IGridViewCols myCol = (IGridViewCols)this.Columns[col];
                         String cellVal = Utils.CnvToStr(this.Rows[rw].Cells[col].Value);
-                        bool ismund = myCol.IsMandatory;
-                        String Merr = myCol.ErrorMessage;
-                        if (cellVal.Trim() == string.Empty && ismund)
+                        if (cellVal.Trim() == string.Empty && myCol.IsMandatory)
                         {
-                            this._errorMessage = Merr;
+                            this._errorMessage = myCol.ErrorMessage;
                             this.ClearSelection();
                             base.CurrentCell = this.Rows[rw].Cells[col];
                             this.CurrentCell.Selected = true;
@@ -1089,9 +1085,7 @@ namespace GarvaVan
         /// </summary>
         private string GetXml(bool SchemaReqd)
         {
-            string XmlData = string.Empty;
-
-            XmlData = "<ResultDS>";
+            string XmlData = "<ResultDS>";
 
             for (int rw = 0; rw < Rows.Count; rw++)
             {
@@ -1103,8 +1097,7 @@ namespace GarvaVan
                         IGridViewCols myCol = (IGridViewCols)this.Columns[col];
                         // An unbound column is written under its Name.
                         String colName = this.Columns[col].DataPropertyName != "" ? this.Columns[col].DataPropertyName : this.Columns[col].Name;
-                        bool SaveTAg = myCol.SavingRequired;
-                        if (SaveTAg)
+                        if (myCol.SavingRequired)
                         {
                             String tmpVal = string.Empty;
                             if (Rows[rw].Cells[col].Value != null)
@@ -1156,13 +1149,10 @@ namespace GarvaVan
                 DataTable dt = Utils.CnvXmlToDataTable(XmlData);
                 //Clone Table for maintaining Schema
 
-                DataTable dtSource = new DataTable();
-                dtSource.TableName = "ResultDS";
-                // Clone copies only the schema and replaces the table created just above, so the
-                // table name comes from the parsed XML. Column types are changed in the loop below
-                // before any row is added because a DataColumn's DataType cannot be changed once
-                // the column holds data.
-                dtSource = dt.Clone();
+                // Clone copies only the schema, so the table name comes from the parsed XML. Column
+                // types are changed in the loop below before any row is added because a
+                // DataColumn's DataType cannot be changed once the column holds data.
+                DataTable dtSource = dt.Clone();
 
                 Hashtable hashColNames = new Hashtable();
 
@@ -1171,7 +1161,7 @@ namespace GarvaVan
                 for(int i=0; i<Columns.Count;i++)
                 {
                     if (!hashColNames.ContainsKey(Columns[i].DataPropertyName.ToUpper()))
-                        hashColNames.Add(Columns[i].DataPropertyName.ToUpper(), (object)i);
+                        hashColNames.Add(Columns[i].DataPropertyName.ToUpper(), i);
                 }
                 for (int myCol = 0; myCol < dt.Columns.Count; myCol++)
                 {

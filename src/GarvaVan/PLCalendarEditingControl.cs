@@ -14,7 +14,7 @@ namespace GarvaVan
         bool valueIsChanged = false;
         public PLCalendarEditingControl() : base()
         {
-            this.OnValueChangedEvent += new EventHandler(CalendarEditingControl_OnValueChangedEvent);
+            this.OnValueChangedEvent += new EventHandler(PLCalendarEditingControl_OnValueChangedEvent);
         }
         #region IDataGridViewEditingControl Members
 
@@ -24,8 +24,7 @@ namespace GarvaVan
             {
                 // The formatted value always uses the "dd-MMM-yyyy" pattern: two-digit day, month
                 // abbreviation from the current culture, four-digit year.
-                string str = this.Value.ToString("dd-MMM-yyyy");
-                return str;
+                return this.Value.ToString("dd-MMM-yyyy");
             }
             set
             {
@@ -132,7 +131,7 @@ namespace GarvaVan
 
         #endregion
 
-        private void CalendarEditingControl_OnValueChangedEvent(object sender, EventArgs e)
+        private void PLCalendarEditingControl_OnValueChangedEvent(object sender, EventArgs e)
         {
             // Setting the flag and notifying the grid marks the cell dirty, so the grid commits
             // the picked date when editing ends. EditingControlDataGridView must already be set.
