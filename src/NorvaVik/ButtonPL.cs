@@ -36,7 +36,7 @@ namespace NorvaVik
 			private int _borderWidth								= 1;
 			private bool _useGlobalFont								= true;
 			private bool _useGlobalForeColor						= true;
-			private string _style									= "Default";
+			private string _themes									= "Default";
 			private string _helpUrl									= "";
 
 			
@@ -44,7 +44,7 @@ namespace NorvaVik
 			private Color _borderColor								= Color.FromArgb( 101, 147, 207 );
 		
 			private bool _Focused									= false ;
-			private bool _ifClick									= false;
+			private bool _isPressed									= false;
 			private bool _mouseOver									= false;
 		#endregion
 
@@ -98,11 +98,11 @@ namespace NorvaVik
 			{
 				get 
 				{
-					return _style;
+					return _themes;
 				}
 				set 
 				{
-					_style = value;
+					_themes = value;
 				}
 			}
 
@@ -412,14 +412,14 @@ namespace NorvaVik
 
 			protected override void OnMouseDown(MouseEventArgs mevent)
 			{
-				_ifClick = true;
+				_isPressed = true;
 				base.OnMouseDown (mevent);
 			}
 
 			protected override void OnMouseUp(MouseEventArgs mevent)
 			{
 				
-				_ifClick = false;
+				_isPressed = false;
 	
 				base.OnMouseUp (mevent);
 			}
@@ -584,7 +584,7 @@ namespace NorvaVik
 
 					
 				}
-				 else if(_ifClick)
+				 else if(_isPressed)
 				{
 					//Draw Backgound 2
 					bgBrush.Dispose();
@@ -613,9 +613,8 @@ namespace NorvaVik
 				if(_borderWidth>0)
 				{
 					Pen pn		= new System.Drawing.Pen(this._borderColor,_borderWidth);
-					int tempVar	= this.Width-_borderCurve;
 				
-					g.DrawLine(pn,new Point(_borderCurve,0),new Point(tempVar,0));
+					g.DrawLine(pn,new Point(_borderCurve,0),new Point(this.Width-_borderCurve,0));
 					g.DrawLine(pn,new Point((this.Width-_borderWidth),_borderCurve),new Point((this.Width-_borderWidth),(this.Height-_borderCurve)));
 					g.DrawLine(pn,new Point((this.Width-_borderCurve),(this.Height-_borderWidth)),new Point(_borderCurve,(this.Height-_borderWidth)));
 					g.DrawLine(pn,new Point(0,(this.Height-_borderCurve)),new Point(0,_borderCurve));
