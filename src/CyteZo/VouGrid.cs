@@ -113,16 +113,16 @@ namespace CyteZo
         /// </summary>
         void _ObjGrdVou_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            string strTemp = DORLETIX.Utils.CnvToStr(_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+            string cellText = DORLETIX.Utils.CnvToStr(_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
 
-            if((e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty)||
-                (e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
+            if((e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Journal && cellText == string.Empty)||
+                (e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Contra && cellText == string.Empty))
             {
                 if (lbl_balDr.Text!=string.Empty)
                     _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balDr.Text.Replace(",", "");
             }
-            else if ((e.ColumnIndex == txt_credit.Index && _voucherTypes == ACVoucherTypes.Journal && strTemp == string.Empty) ||
-                (e.ColumnIndex == txt_credit.Index && _voucherTypes == ACVoucherTypes.Contra && strTemp == string.Empty))
+            else if ((e.ColumnIndex == txt_credit.Index && _voucherTypes == ACVoucherTypes.Journal && cellText == string.Empty) ||
+                (e.ColumnIndex == txt_credit.Index && _voucherTypes == ACVoucherTypes.Contra && cellText == string.Empty))
             {
                 if (lbl_balCr.Text!=string.Empty)
                     _ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = lbl_balCr.Text.Replace(",", "");
@@ -165,11 +165,11 @@ namespace CyteZo
             if (_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].IsInEditMode == true)
                 _ObjGrdVou.EndEdit();
           SetTotals();
-          string strTemp = DORLETIX.Utils.CnvToStr(_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+          string cellText = DORLETIX.Utils.CnvToStr(_ObjGrdVou.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
           // In Journal and Contra, leaving a filled debit cell sends an extra TAB so focus passes
           // over the credit cell.
-          if ((e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Journal && strTemp != string.Empty) ||
-               (e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Contra && strTemp != string.Empty))                
+          if ((e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Journal && cellText != string.Empty) ||
+               (e.ColumnIndex == txt_debit.Index && _voucherTypes == ACVoucherTypes.Contra && cellText != string.Empty))                
           {
               System.Windows.Forms.SendKeys.Send("{TAB}");
           }

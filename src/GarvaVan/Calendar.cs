@@ -533,26 +533,26 @@ namespace GarvaVan
 				* The computation is based on first day of the month using "Day Of Week" function
 				* Also to know the start day of the month Day Col.Index hash table is used to get the starting column
 				*/
-			double Temp = rowNumber * 7;
+			double day = rowNumber * 7;
 			// row*7 - (7 - column) is the cell's running number counted from the top left, and
 			// taking away the column of the 1st gives the day. Example: a month whose 1st is a
 			// Wednesday (column 3), row 2, column 1: 14 - 6 - 3 = 5, so the first Sunday is the
 			// 5th.
-			Temp -= (7 - columnNumber);
-			string sTemp = new DateTime(_selectedDate.Year, _selectedDate.Month, 1).DayOfWeek.ToString();
-			int iTemp = Convert.ToInt32(_dayColIndex[sTemp]);
-			Temp -= iTemp;
+			day -= (7 - columnNumber);
+			string firstDayName = new DateTime(_selectedDate.Year, _selectedDate.Month, 1).DayOfWeek.ToString();
+			int firstColumn = Convert.ToInt32(_dayColIndex[firstDayName]);
+			day -= firstColumn;
 			// Zero or less means a leading cell that belongs to the previous month. Days past the
 			// month's end get through here and are rejected by IsValidDate instead.
-			if (Temp > 0)
+			if (day > 0)
 			{
 				if (setSelectedDate)
 				{
-					if(IsValidDate(Convert.ToInt32(Temp)))
-						SetSelectedDate(_selectedDate.Year, _selectedDate.Month, Convert.ToInt32(Temp));
+					if(IsValidDate(Convert.ToInt32(day)))
+						SetSelectedDate(_selectedDate.Year, _selectedDate.Month, Convert.ToInt32(day));
 				}
 				else
-					return IsValidDate(Temp);
+					return IsValidDate(day);
 			}
 			else
 				return false;
@@ -666,13 +666,13 @@ namespace GarvaVan
 				SetTxtDate();
 			int Currentmonth = _selectedDate.Month;
 			DateTime currDate = new DateTime(_selectedDate.Year, _selectedDate.Month, 1);
-			string Temp = currDate.DayOfWeek.ToString();
+			string firstDayName = currDate.DayOfWeek.ToString();
 			// Moves the start back to the Sunday column, so the first cell shows trailing days of
 			// the previous month. Example: a 1st on Wednesday starts the grid 3 days earlier.
-			int HelpIndex = 0 - Utils.CnvToInt(_dayColIndex[Temp]);
+			int offset = 0 - Utils.CnvToInt(_dayColIndex[firstDayName]);
 			// Stepping back from DateTime.MinValue would throw, so the offset is skipped there.
 			if (currDate != DateTime.MinValue)
-				currDate = currDate.AddDays( HelpIndex);
+				currDate = currDate.AddDays( offset);
 			float x = _BorderThick;
 			float y = _MonTitleHeight + _DayTitleHeight + 1;
 			// Six equal rows share what the titles and footer leave. Example at the default
